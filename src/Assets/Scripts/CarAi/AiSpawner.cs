@@ -1,0 +1,165 @@
+using UnityEngine;
+
+public class AiSpawner : MonoBehaviour
+{
+    public Transform[] pos;
+    public Transform[] posTwoWay; //== two way traffic
+    public Transform[] posTwoWayOpp; // opposite traffic cars
+    public Transform[] posHeavyTraffic;
+    public Transform[] posBus;
+    public Transform[] posAnimal;
+    public bool[] filledPos;
+    private int enemyCountDown;
+    public int[] enemyTimerIntervals;
+    private Vector3 posMe;
+    private Vector3 posMe2;
+    private Vector3 posMe3;
+    private Vector3 posMe4;
+    public static int myRandomPos;
+    public static int myRandomPosBus;
+    public static int myRandomPosAnimal;
+    public static AiSpawner mee;
+    public static int totalCarsOnStage;
+
+    int oppositeChance;
+    int busChances;
+    void Start()
+    {
+        mee = this;
+        enemyCountDown = 0;
+        InvokeRepeating("EnemyOnAttack", 1f, 1f);
+        totalCarsOnStage = 0;
+        myRandomPos = 0;
+        myRandomPosAnimal = 0;
+    }
+
+    void EnemyOnAttack()
+    {
+        enemyCountDown++;
+        CheckForSoldierEntry();
+    }
+
+    void OnGUI()
+    {
+    }
+
+    void CheckForSoldierEntry()
+    {
+        if (enemyCountDown == enemyTimerIntervals[3] || enemyCountDown == enemyTimerIntervals[6])
+        {
+            if (ModeSelection.gameMode == "endlessOneWay")
+            {
+                spawnTraffic();
+            }
+        }
+        if (enemyCountDown == enemyTimerIntervals[0] || enemyCountDown == enemyTimerIntervals[1] || enemyCountDown == enemyTimerIntervals[2] || enemyCountDown == enemyTimerIntervals[3] || enemyCountDown == enemyTimerIntervals[4] || enemyCountDown == enemyTimerIntervals[5] || enemyCountDown == enemyTimerIntervals[6] || enemyCountDown == enemyTimerIntervals[7] || enemyCountDown == enemyTimerIntervals[8] || enemyCountDown == enemyTimerIntervals[9] || enemyCountDown == enemyTimerIntervals[9] || enemyCountDown == enemyTimerIntervals[10])
+        {
+            spawnSoldier();
+        }
+        if (enemyCountDown > (enemyTimerIntervals[enemyTimerIntervals.Length - 1]))
+        {
+            enemyCountDown = 0;
+        }
+    }
+
+
+
+    void spawnTraffic()
+    {
+        posMe = new Vector3(posHeavyTraffic[0].transform.position.x, posHeavyTraffic[0].transform.position.y, posHeavyTraffic[0].transform.position.z);
+        GameObject newEnemy6 = (GameObject)Instantiate(Resources.Load("AI4"), posMe, Quaternion.AngleAxis(0, new Vector3(0, 180, 0)));
+        totalCarsOnStage++;
+
+        posMe = new Vector3(posHeavyTraffic[1].transform.position.x, posHeavyTraffic[1].transform.position.y, posHeavyTraffic[1].transform.position.z);
+        GameObject newEnemy7 = (GameObject)Instantiate(Resources.Load("AI2"), posMe, Quaternion.AngleAxis(0, new Vector3(0, 180, 0)));
+        totalCarsOnStage++;
+
+        posMe = new Vector3(posHeavyTraffic[2].transform.position.x, posHeavyTraffic[2].transform.position.y, posHeavyTraffic[2].transform.position.z);
+        totalCarsOnStage++;
+        GameObject newEnemy8 = (GameObject)Instantiate(Resources.Load("AI4"), posMe, Quaternion.AngleAxis(0, new Vector3(0, 180, 0)));
+        totalCarsOnStage++;
+
+        posMe = new Vector3(posHeavyTraffic[3].transform.position.x, posHeavyTraffic[3].transform.position.y, posHeavyTraffic[3].transform.position.z);
+        GameObject newEnemy9 = (GameObject)Instantiate(Resources.Load("AI2"), posMe, Quaternion.AngleAxis(0, new Vector3(0, 180, 0)));
+        totalCarsOnStage++;
+
+        filledPos[12] = true;
+        filledPos[13] = true;
+        filledPos[14] = true;
+        filledPos[15] = true;
+
+        if (newEnemy6.name == "AI2(Clone)")
+        {
+            newEnemy6.GetComponent<AICar2>().filledpos = 12;
+            newEnemy6.GetComponent<AICar2>().filledpos = 13;
+            newEnemy6.GetComponent<AICar2>().filledpos = 14;
+            newEnemy6.GetComponent<AICar2>().filledpos = 15;
+        }
+    }
+
+    void spawnSoldier()
+    {
+        myRandomPos++;
+        myRandomPosAnimal++;
+        myRandomPosAnimal = UnityEngine.Random.Range(0, posAnimal.Length);
+        if (myRandomPos >= pos.Length)
+        {
+            myRandomPos = 0;
+        }
+
+        if (myRandomPosAnimal >= posAnimal.Length)
+        {
+            myRandomPosAnimal = 0;
+        }
+
+        oppositeChance = UnityEngine.Random.Range(0, 4);
+        busChances = UnityEngine.Random.Range(0, 4);
+        myRandomPosBus = UnityEngine.Random.Range(0, posBus.Length);
+        filledPos[myRandomPos] = true;
+
+        posMe3 = new Vector3(posBus[myRandomPosBus].transform.position.x, posBus[myRandomPosBus].transform.position.y, posBus[myRandomPosBus].transform.position.z);
+
+        if (ModeSelection.gameMode == "endlessOneWay" || ModeSelection.gameMode == "onOnOne" && ModeSelection.gameMode != "animalMode")
+        {
+            posMe = new Vector3(pos[myRandomPos].transform.position.x, pos[myRandomPos].transform.position.y, pos[myRandomPos].transform.position.z);
+        }
+
+        if (ModeSelection.gameMode == "endlessTwoWay" && ModeSelection.gameMode != "animalMode")
+        {
+            posMe = new Vector3(posTwoWay[myRandomPos].transform.position.x, posTwoWay[myRandomPos].transform.position.y, posTwoWay[myRandomPos].transform.position.z);
+            posMe2 = new Vector3(posTwoWayOpp[myRandomPos].transform.position.x, posTwoWayOpp[myRandomPos].transform.position.y, posTwoWayOpp[myRandomPos].transform.position.z);
+        }
+
+        if (oppositeChance == 2 || oppositeChance == 3 || oppositeChance == 1 || oppositeChance == 0)
+        {
+            if (ModeSelection.gameMode == "endlessTwoWay" && ModeSelection.gameMode != "animalMode")
+            {
+                GameObject endLessLevelTraffic = (GameObject)Instantiate(Resources.Load("AI3"), posMe2, Quaternion.AngleAxis(180, new Vector3(0, 180f, 0)));
+                totalCarsOnStage++;
+            }
+        }
+
+        if (ModeSelection.gameMode != "animalMode")
+        {
+            GameObject newEnemy4 = (GameObject)Instantiate(Resources.Load("AI2"), posMe, Quaternion.AngleAxis(0, new Vector3(0, 180, 0)));
+            totalCarsOnStage++;
+
+            if (busChances == 2)
+            {
+                GameObject newEnemy5 = (GameObject)Instantiate(Resources.Load("AI4"), posMe3, Quaternion.AngleAxis(0, new Vector3(0, 180f, 0)));
+                totalCarsOnStage++;
+            }
+
+            if (newEnemy4.name == "AI2(Clone)")
+            {
+                newEnemy4.GetComponent<AICar2>().filledpos = myRandomPos;
+            }
+        }
+
+        if (ModeSelection.gameMode == "animalMode")
+        {
+            posMe4 = new Vector3(posAnimal[myRandomPosAnimal].transform.position.x, posAnimal[myRandomPosAnimal].transform.position.y, posAnimal[myRandomPosAnimal].transform.position.z);
+            GameObject anyMals = (GameObject)Instantiate(Resources.Load("AI5"), posMe4, Quaternion.AngleAxis(0f, new Vector3(0, 180, 0)));
+        }
+    }
+}

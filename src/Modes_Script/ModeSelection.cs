@@ -1,0 +1,211 @@
+using System;
+using UnityEngine;
+
+public class ModeSelection : MonoBehaviour
+{
+	public static string gameMode;
+
+	public GUITexture[] allTextures;
+
+	public GUITexture bg;
+
+	public GUITexture shade;
+
+	public GUITexture endlessOwBtn;
+
+	public GUITexture endlessTwBtn;
+
+	public GUITexture onOnOneBtn;
+
+	public GUITexture animalModeBtn;
+
+	public GUITexture backBtn;
+
+	private Vector3 eOpos;
+
+	private Vector3 eOPrePos;
+
+	private Vector3 eTpos;
+
+	private Vector3 eTPrePos;
+
+	private Vector3 onePos;
+
+	private Vector3 onePrePos;
+
+	private float xval;
+
+	private float xdashval;
+
+	private float ydashval;
+
+	private float zval;
+
+	private Vector3 animalPos;
+
+	private Vector3 animalPrepos;
+
+	private void Start()
+	{
+		base.Invoke("ShowAd", 0.85f);
+		this.eOPrePos = this.endlessOwBtn.transform.position;
+		this.eTPrePos = this.endlessTwBtn.transform.position;
+		this.onePrePos = this.onOnOneBtn.transform.position;
+		this.eOpos = new Vector3(0.34f, 0.62f, 5f);
+		this.eTpos = new Vector3(0.66f, 0.62f, 5f);
+		this.onePos = new Vector3(0.33f, 0.29f, 5f);
+		this.animalPos = new Vector3(0.34f, 0.29f, 5f);
+		this.bg.pixelInset = new Rect(0f, 0f, (float)Screen.width, (float)Screen.height);
+		this.shade.pixelInset = new Rect(0f, 0f, (float)Screen.width, (float)Screen.height);
+		this.allTextures = base.transform.GetComponentsInChildren<GUITexture>();
+		this.resolutionIndependent();
+		this.UiTween();
+	}
+
+	private void ShowAd()
+	{
+	}
+
+	private void UiTween()
+	{
+		iTween.MoveTo(this.endlessOwBtn.gameObject, iTween.Hash(new object[]
+		{
+			"x",
+			this.eOpos.x,
+			"time",
+			0.8f,
+			"delay",
+			0,
+			"easetype",
+			iTween.EaseType.easeOutExpo
+		}));
+		iTween.MoveTo(this.animalModeBtn.gameObject, iTween.Hash(new object[]
+		{
+			"x",
+			this.animalPos.x,
+			"time",
+			0.8f,
+			"delay",
+			0,
+			"easetype",
+			iTween.EaseType.easeOutExpo
+		}));
+		iTween.MoveTo(this.endlessTwBtn.gameObject, iTween.Hash(new object[]
+		{
+			"x",
+			this.eTpos.x,
+			"time",
+			0.8f,
+			"delay",
+			0,
+			"easetype",
+			iTween.EaseType.easeOutExpo
+		}));
+		iTween.MoveTo(this.onOnOneBtn.gameObject, iTween.Hash(new object[]
+		{
+			"x",
+			this.onePos.x,
+			"time",
+			0.8f,
+			"delay",
+			0,
+			"easetype",
+			iTween.EaseType.easeOutExpo
+		}));
+	}
+
+	private void LoadNextLevel()
+	{
+		if (ModeSelection.gameMode != "animalMode")
+		{
+			Application.LoadLevel("ThemeSelection");
+		}
+		else
+		{
+			Loading.levelName = "Ingame";
+			Application.LoadLevel("Loading");
+		}
+	}
+
+	private void LoadPreLevel()
+	{
+		Application.LoadLevel("carSelection");
+	}
+
+	private void MouseClicked(Vector3 pos)
+	{
+		if (this.endlessTwBtn.GetScreenRect().Contains(pos))
+		{
+			BgFade.mee.FadeOut();
+			ModeSelection.gameMode = "endlessTwoWay";
+			base.Invoke("LoadNextLevel", 1f);
+		}
+		if (this.animalModeBtn.GetScreenRect().Contains(pos))
+		{
+			BgFade.mee.FadeOut();
+			ModeSelection.gameMode = "animalMode";
+			base.Invoke("LoadNextLevel", 1f);
+		}
+		if (this.backBtn.GetScreenRect().Contains(pos))
+		{
+			BgFade.mee.FadeOut();
+			base.Invoke("LoadPreLevel", 1f);
+		}
+	}
+
+	private void Update()
+	{
+		if (Input.GetMouseButtonUp(0))
+		{
+			this.MouseClicked(Input.mousePosition);
+		}
+	}
+
+	private void resolutionIndependent()
+	{
+		GUITexture[] array = this.allTextures;
+		int i = 0;
+		while (i < array.Length)
+		{
+			GUITexture gUITexture = array[i];
+			if (gUITexture.gameObject.tag != "bg")
+			{
+				this.buttoncalculations(gUITexture.pixelInset.width, gUITexture.pixelInset.height, 1280f, 800f);
+				gUITexture.pixelInset = new Rect(-((float)Screen.width / this.ydashval) / 2f, -((float)Screen.width / this.zval) / 2f, (float)Screen.width / this.ydashval, (float)Screen.width / this.zval);
+			}
+			else
+			{
+				gUITexture.pixelInset = new Rect((float)(-(float)Screen.width / 2), (float)(-(float)Screen.height / 2), (float)Screen.width, (float)Screen.height);
+			}
+			i++;
+		}
+	}
+
+	private void xfun(float buttonwidth, float buttonheight)
+	{
+		this.xval = buttonwidth / buttonheight;
+	}
+
+	private void xdashfun(float buttonwidth, float pageres, float minscreen)
+	{
+		this.xdashval = buttonwidth * minscreen / pageres;
+	}
+
+	private void ydashfun(float minscreen, float xdashval)
+	{
+		this.ydashval = minscreen / xdashval;
+	}
+
+	private void zfun()
+	{
+		this.zval = this.xval * this.ydashval;
+	}
+
+	private void buttoncalculations(float buttonwidth, float buttonheight, float pageres, float minscreen)
+	{
+		this.xfun(buttonwidth, buttonheight);
+		this.xdashfun(buttonwidth, pageres, minscreen);
+		this.ydashfun(minscreen, this.xdashval);
+		this.zfun();
+	}
+}

@@ -1,0 +1,218 @@
+using System;
+using UnityEngine;
+
+public class ScreenResolution : MonoBehaviour
+{
+	public GUITexture[] allTextures;
+
+	public GUITexture playBtn;
+
+	public GUITexture settingsBtn;
+
+	public GUITexture storeBtn;
+
+	private Vector3 playBtnPos;
+
+	private Vector3 playBtnPrePos;
+
+	private Vector3 settingsBtnPos;
+
+	private Vector3 settingsBtnPrePos;
+
+	private Vector3 storeBtnPos;
+
+	private Vector3 storeBtnPrePos;
+
+	private float xval;
+
+	private float xdashval;
+
+	private float ydashval;
+
+	private float zval;
+
+	public AudioClip BtnSound;
+
+	private void Start()
+	{
+		this.playBtnPos = new Vector3(0.18f, 0.564f, 1f);
+		this.settingsBtnPos = new Vector3(0.74f, 0.425f, 1f);
+		this.storeBtnPos = new Vector3(0.78f, 0.285f, 1f);
+		this.playBtnPrePos = this.playBtn.transform.position;
+		this.settingsBtnPrePos = this.settingsBtn.transform.position;
+		this.storeBtnPrePos = this.storeBtn.transform.position;
+		this.allTextures = base.transform.GetComponentsInChildren<GUITexture>();
+		this.resolutionIndependent();
+		this.menuTween();
+	}
+
+	private void menuTween()
+	{
+		iTween.MoveTo(this.playBtn.gameObject, iTween.Hash(new object[]
+		{
+			"x",
+			this.playBtnPos.x,
+			"time",
+			0.8f,
+			"delay",
+			0.5,
+			"easetype",
+			iTween.EaseType.easeOutExpo
+		}));
+		iTween.MoveTo(this.settingsBtn.gameObject, iTween.Hash(new object[]
+		{
+			"x",
+			this.settingsBtnPos.x,
+			"time",
+			0.8f,
+			"delay",
+			0.6,
+			"easetype",
+			iTween.EaseType.easeOutExpo
+		}));
+		iTween.MoveTo(this.storeBtn.gameObject, iTween.Hash(new object[]
+		{
+			"x",
+			this.storeBtnPos.x,
+			"time",
+			0.8f,
+			"delay",
+			0.7,
+			"easetype",
+			iTween.EaseType.easeOutExpo
+		}));
+	}
+
+	private void menuBackTween()
+	{
+		iTween.MoveTo(this.playBtn.gameObject, iTween.Hash(new object[]
+		{
+			"x",
+			this.playBtnPrePos.x,
+			"time",
+			0.8f,
+			"delay",
+			0.1,
+			"easetype",
+			iTween.EaseType.easeOutExpo
+		}));
+		iTween.MoveTo(this.settingsBtn.gameObject, iTween.Hash(new object[]
+		{
+			"x",
+			this.settingsBtnPrePos.x,
+			"time",
+			0.8f,
+			"delay",
+			0.2,
+			"easetype",
+			iTween.EaseType.easeOutExpo
+		}));
+		iTween.MoveTo(this.storeBtn.gameObject, iTween.Hash(new object[]
+		{
+			"x",
+			this.storeBtnPrePos.x,
+			"time",
+			0.8f,
+			"delay",
+			0.3,
+			"easetype",
+			iTween.EaseType.easeOutExpo
+		}));
+	}
+
+	private void Update()
+	{
+		if (Input.GetMouseButtonUp(0))
+		{
+			this.Mouseclicked(Input.mousePosition);
+		}
+	}
+
+	private void Mouseclicked(Vector3 pos)
+	{
+		if (this.playBtn.GetScreenRect().Contains(pos))
+		{
+			this.menuBackTween();
+			Menu.mee.menuBackTween();
+			base.Invoke("LoadNextPage", 1f);
+			AudioSource.PlayClipAtPoint(this.BtnSound, GameObject.FindWithTag("MainCamera").transform.position);
+		}
+		if (this.settingsBtn.GetScreenRect().Contains(pos))
+		{
+			this.menuBackTween();
+			Menu.mee.menuBackTween();
+			base.Invoke("LoadSettings", 1f);
+			AudioSource.PlayClipAtPoint(this.BtnSound, GameObject.FindWithTag("MainCamera").transform.position);
+		}
+		if (this.storeBtn.GetScreenRect().Contains(pos))
+		{
+			this.menuBackTween();
+			Menu.mee.menuBackTween();
+			base.Invoke("StorePage", 1f);
+			AudioSource.PlayClipAtPoint(this.BtnSound, GameObject.FindWithTag("MainCamera").transform.position);
+		}
+	}
+
+	private void LoadSettings()
+	{
+		Application.LoadLevel("Settings");
+	}
+
+	private void LoadNextPage()
+	{
+		Application.LoadLevel("carSelection");
+	}
+
+	private void StorePage()
+	{
+		Application.LoadLevel("Store");
+	}
+
+	private void resolutionIndependent()
+	{
+		GUITexture[] array = this.allTextures;
+		int i = 0;
+		while (i < array.Length)
+		{
+			GUITexture gUITexture = array[i];
+			if (gUITexture.gameObject.tag != "bg")
+			{
+				this.buttoncalculations(gUITexture.pixelInset.width, gUITexture.pixelInset.height, 1280f, 800f);
+				gUITexture.pixelInset = new Rect(-((float)Screen.width / this.ydashval) / 2f, -((float)Screen.width / this.zval) / 2f, (float)Screen.width / this.ydashval, (float)Screen.width / this.zval);
+			}
+			else
+			{
+				gUITexture.pixelInset = new Rect((float)(-(float)Screen.width / 2), (float)(-(float)Screen.height / 2), (float)Screen.width, (float)Screen.height);
+			}
+			i++;
+		}
+	}
+
+	private void xfun(float buttonwidth, float buttonheight)
+	{
+		this.xval = buttonwidth / buttonheight;
+	}
+
+	private void xdashfun(float buttonwidth, float pageres, float minscreen)
+	{
+		this.xdashval = buttonwidth * minscreen / pageres;
+	}
+
+	private void ydashfun(float minscreen, float xdashval)
+	{
+		this.ydashval = minscreen / xdashval;
+	}
+
+	private void zfun()
+	{
+		this.zval = this.xval * this.ydashval;
+	}
+
+	private void buttoncalculations(float buttonwidth, float buttonheight, float pageres, float minscreen)
+	{
+		this.xfun(buttonwidth, buttonheight);
+		this.xdashfun(buttonwidth, pageres, minscreen);
+		this.ydashfun(minscreen, this.xdashval);
+		this.zfun();
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class DestroyGameObject : MonoBehaviour {
+		
+		public float time;
+
+		void Start () 
+		{
+				Destroy(gameObject,time);
+		}
+}
