@@ -134,6 +134,18 @@ public class ModeSelection : MonoBehaviour
 
 	private void MouseClicked(Vector3 pos)
 	{
+		if (this.endlessOwBtn.GetScreenRect().Contains(pos))
+		{
+			BgFade.mee.FadeOut();
+			ModeSelection.gameMode = "endlessOneWay";
+			base.Invoke("LoadNextLevel", 1f);
+		}
+		if (this.onOnOneBtn.GetScreenRect().Contains(pos))
+		{
+			BgFade.mee.FadeOut();
+			ModeSelection.gameMode = "onOnOne";
+			base.Invoke("LoadNextLevel", 1f);
+		}
 		if (this.endlessTwBtn.GetScreenRect().Contains(pos))
 		{
 			BgFade.mee.FadeOut();

@@ -343,6 +343,10 @@ public class PlayerCar : MonoBehaviour {
 				}
 				
 			}
+
+			if (camView.GetScreenRect ().Contains (onTouchClick.position) && Input.GetMouseButtonDown (i)) {
+				ChangeCamView();
+			}
 			
 			
 			if (brake.GetScreenRect ().Contains (onTouchClick.position) && Input.GetMouseButton (i)) {

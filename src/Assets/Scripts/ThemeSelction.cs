@@ -59,6 +59,20 @@ public class ThemeSelction : MonoBehaviour {
 			Invoke("LoadGame",0.5f);
 			
 		}
+		if(cityTheme.GetScreenRect().Contains(pos))
+		{
+			currentTheme = "city";
+			BgFade.mee.FadeOut();
+			Invoke("LoadGame",0.5f);
+			
+		}
+		if(forestTheme.GetScreenRect().Contains(pos))
+		{
+			currentTheme = "forest";
+			BgFade.mee.FadeOut();
+			Invoke("LoadGame",0.5f);
+			
+		}
 		if(backBtn.GetScreenRect().Contains(pos))
 		{
 			BgFade.mee.FadeOut();
