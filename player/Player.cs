@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using UnityEngine;
 
@@ -22,12 +23,15 @@ namespace Host
 			Engine.Flush();
 		}
 
-		// The ad manager first, kept across scenes as the SDK's object would be, then the first scene.
+		// A fresh start, as a new process has it (the game's statics at their defaults); the ad manager, kept across
+		// scenes as the SDK's object would be; then the first scene.
 		public static void Boot(string prefsPath)
 		{
 			CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 			Engine.Reset(prefsPath);
 			held.Clear();
+			foreach (FieldInfo field in typeof(Player).Assembly.GetTypes().Where(t => t.Namespace == null).SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)).Where(f => !f.IsInitOnly && !f.IsLiteral))
+				field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
 			Scenes.Register();
 			if (!PlayerPrefs.HasKey("Sound")) PlayerPrefs.SetInt("Sound", 1);
 			GameObject ads = new GameObject("OBMENOAdsManager");

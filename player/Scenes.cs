@@ -217,8 +217,9 @@ namespace Host
 			Fade();
 		}
 
-		// The race. Road: the player at z 0 steering within x -8.1..2.52; traffic lanes at x -7, -4.2, -1.4 and 1.4;
-		// spawn points ahead past z 155, targetFront ahead of them, targetBack behind the player.
+		// The race. Road: the player at z 0 steering within x -8.1..2.52; lanes at x -7, -4.2, -1.4 and 1.4, the last one
+		// only for oncoming-road traffic, animals and the chase car; spawn points ahead past z 155, targetFront ahead of
+		// them, targetBack behind the player.
 		// Objects are made in the order their Start must run: Timer before PlayArea, PlayerCar before CameraShake.
 		static void RaceScene()
 		{
@@ -301,7 +302,7 @@ namespace Host
 			spawner.pos = Points(points, 160f, -7f, -4.2f, -1.4f);
 			spawner.posTwoWay = Points(points, 160f, -1.4f, 1.4f).Concat(Points(points, 190f, -1.4f)).ToArray();
 			spawner.posTwoWayOpp = Points(points, 160f, -7f, -4.2f).Concat(Points(points, 190f, -7f)).ToArray();
-			spawner.posHeavyTraffic = Points(points, 200f, -7f, -4.2f, -1.4f, 1.4f);
+			spawner.posHeavyTraffic = Points(points, 200f, -7f, -4.2f, -1.4f).Concat(Points(points, 230f, -4.2f)).ToArray();
 			spawner.posBus = Points(points, 240f, -7f, -4.2f);
 			spawner.posAnimal = Points(points, 160f, -7f, -4.2f, -1.4f, 1.4f);
 			spawner.filledPos = new bool[16];
