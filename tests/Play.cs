@@ -34,6 +34,13 @@ public abstract class Play : IDisposable
 
 	protected static void Click(string target) { Player.Click(target); }
 
+	// Runs frame by frame until done, for at most that many seconds.
+	protected static bool WaitUntil(Func<bool> done, float seconds)
+	{
+		for (int frame = 0; frame < seconds * 30f && !done(); frame++) Player.Wait(1f / 30f);
+		return done();
+	}
+
 	protected static string Scene { get { return Player.Scene; } }
 
 	protected static T Get<T>(string name) where T : Component { return Player.Find(name).GetComponent<T>(); }
@@ -80,4 +87,16 @@ public abstract class Play : IDisposable
 		Wait(3.1f);
 		Assert.True(PlayArea.mee.GameIsStarted);
 	}
+
+	// Tilts the car over to the right edge of the road, where one-way traffic does not drive.
+	protected static void ToRightLane()
+	{
+		Player.Tilt(1f);
+		Wait(1f);
+		Player.Tilt(0f);
+	}
+
+	protected static float Speed { get { return PlayerCar.mee.currentDisplaySpeed; } }
+
+	protected static float X { get { return PlayerCar.mee.transform.position.x; } }
 }
