@@ -24,7 +24,7 @@ namespace Host
 			Engine.Prefabs["AI3"] = () => Car<AICar3>(4f);
 			Engine.Prefabs["AI4"] = () => Car<AICar4>(8f);
 			Engine.Prefabs["AI5"] = () => Animal();
-			foreach (string effect in new[] { "carDash", "dust", "coinEffect", "OTPopUp" }) Engine.Prefabs[effect] = () => Obj("effect").AddComponent<DestroyGameObject>().gameObject;
+			foreach (string effect in new[] { "carDash", "dust", "coinEffect", "OTPopUp" }) Engine.Prefabs[effect] = Effect;
 			Engine.Prefabs["Coin"] = () => Coin("Coin", "", new Transform[0]).gameObject;
 			foreach (string count in new[] { "Count_3", "Count_2", "Count_1" }) Engine.Assets[count] = new Texture2D(count);
 		}
@@ -351,6 +351,13 @@ namespace Host
 			car.AddComponent<SelectRandomCar>().cars = new[] { Obj("model1", 0f, 0f, 0f, car), Obj("model2", 0f, 0f, 0f, car), Obj("model3", 0f, 0f, 0f, car) };
 			Box(Obj("OverTakeTrigger", 0f, 0f, 0f, car, "OverTakeTrigger"), 8f, 2f, 1f, true);
 			return car;
+		}
+
+		static GameObject Effect()
+		{
+			GameObject effect = Obj("effect");
+			effect.AddComponent<DestroyGameObject>().time = 1f;
+			return effect;
 		}
 
 		static GameObject Animal()

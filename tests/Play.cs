@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Host;
@@ -24,9 +25,10 @@ public abstract class Play : IDisposable
 
 	protected string Log { get { return output.ToString(); } }
 
+	// Boots on a PlayerPrefs file holding those lines, or, with null, on the file as the last run left it.
 	protected void Boot(string savedPrefs = "")
 	{
-		File.WriteAllText(prefs, savedPrefs);
+		if (savedPrefs != null) File.WriteAllText(prefs, savedPrefs);
 		Player.Boot(prefs);
 	}
 
@@ -37,7 +39,11 @@ public abstract class Play : IDisposable
 	// Runs frame by frame until done, for at most that many seconds.
 	protected static bool WaitUntil(Func<bool> done, float seconds)
 	{
-		for (int frame = 0; frame < seconds * 30f && !done(); frame++) Player.Wait(1f / 30f);
+		for (int frame = 0; frame < seconds * 30f; frame++)
+		{
+			if (done()) return true;
+			Player.Wait(1f / 30f);
+		}
 		return done();
 	}
 
@@ -95,6 +101,21 @@ public abstract class Play : IDisposable
 		Wait(1f);
 		Player.Tilt(0f);
 	}
+
+	// Runs frame by frame, noting each AI car as it is placed: its name, where and when.
+	protected static List<Tuple<string, Vector3, float>> Spawns(float seconds)
+	{
+		HashSet<GameObject> seen = new HashSet<GameObject>(Engine.All());
+		List<Tuple<string, Vector3, float>> spawns = new List<Tuple<string, Vector3, float>>();
+		WaitUntil(() =>
+		{
+			foreach (GameObject g in Engine.All()) if (g.tag == "AI" && seen.Add(g)) spawns.Add(Tuple.Create(g.name, g.transform.position, Time.time));
+			return false;
+		}, seconds);
+		return spawns;
+	}
+
+	protected static bool At(Vector3 point, Transform[] points) { return points.Any(p => p.position.ToString() == point.ToString()); }
 
 	protected static float Speed { get { return PlayerCar.mee.currentDisplaySpeed; } }
 
