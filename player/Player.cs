@@ -74,8 +74,13 @@ namespace Host
 			Wait(1f / 30f);
 		}
 
-		// A pointer stays down on its target across waits; several at once are several touches.
-		public static void Press(string target) { held[target] = Engine.Press(Point(target).Value); }
+		// A pointer stays down on its target across waits; several at once are several touches. Pointers just
+		// released lift on the next frame, before a new one goes down.
+		public static void Press(string target)
+		{
+			if (Input.touchCount > held.Count) Wait(1f / 30f);
+			held[target] = Engine.Press(Point(target).Value);
+		}
 
 		public static void Release(string target)
 		{
