@@ -33,6 +33,7 @@ namespace Host
 			foreach (FieldInfo field in typeof(Player).Assembly.GetTypes().Where(t => t.Namespace == null).SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)).Where(f => !f.IsInitOnly && !f.IsLiteral))
 				field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
 			Scenes.Register();
+			// Sound on where nothing says otherwise: the race's sound objects (BGOtherH) expect it.
 			if (!PlayerPrefs.HasKey("Sound")) PlayerPrefs.SetInt("Sound", 1);
 			GameObject ads = new GameObject("OBMENOAdsManager");
 			ads.AddComponent<OBMENOAdsManager>();
@@ -45,18 +46,19 @@ namespace Host
 		{
 			string[] word = line.Trim().Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
 			string arg = word.Length > 1 ? word[1].Trim() : "";
-			float number;
+			float number = 0f;
 			if (word.Length == 0) return true;
 			if (word[0] == "quit") return false;
 			if (word[0] == "show") Console.Write(Show());
 			else if ((word[0] == "wait" || word[0] == "tilt") && !float.TryParse(arg, out number)) Console.WriteLine(word[0] + " needs a number");
-			else if (word[0] == "wait") Wait(float.Parse(arg));
-			else if (word[0] == "tilt") Tilt(float.Parse(arg));
-			else if (word[0] != "click" && word[0] != "press" && word[0] != "release") Console.WriteLine("commands: click TARGET, press TARGET, release TARGET, tilt X, wait SECONDS, show, quit");
+			else if (word[0] == "wait") Wait(number);
+			else if (word[0] == "tilt") Tilt(number);
+			else if (word[0] == "release" && !held.ContainsKey(arg)) Console.WriteLine("nothing is pressed at '" + arg + "'");
+			else if (word[0] == "release") Release(arg);
+			else if (word[0] != "click" && word[0] != "press") Console.WriteLine("commands: click TARGET, press TARGET, release TARGET, tilt X, wait SECONDS, show, quit");
 			else if (Point(arg) == null) Console.WriteLine("nothing to " + word[0] + " at '" + arg + "'");
 			else if (word[0] == "click") Click(arg);
-			else if (word[0] == "press") Press(arg);
-			else Release(arg);
+			else Press(arg);
 			return true;
 		}
 
@@ -84,8 +86,7 @@ namespace Host
 
 		public static void Release(string target)
 		{
-			object pointer;
-			if (held.TryGetValue(target, out pointer)) Engine.Release(pointer);
+			Engine.Release(held[target]);
 			held.Remove(target);
 		}
 

@@ -375,7 +375,7 @@ namespace Host
 			GameOverUI screen = ui.AddComponent<GameOverUI>();
 			screen.ScreenWidth = Screen.width;
 			screen.ScreenHeight = Screen.height;
-			screen.bg = Full("bg", ui);
+			screen.bg = Full("bg", ui, true);
 			screen.title = Tex("title", -0.3f, 0.82f, ui);
 			screen.b1 = Tex("b1", -0.3f, 0.72f, ui);
 			screen.b2 = Tex("b2", -0.3f, 0.625f, ui);

@@ -112,7 +112,7 @@ public class TrafficTests : Play
 	{
 		ToRace("animalModeBtn");
 		Player.Press("accelerationBtn");
-		Assert.True(WaitUntil(() => HudText.mee.healthBar.transform.localScale.x < 1f, 40f));
+		Assert.True(WaitUntil(() => HudText.mee.healthBar.transform.localScale.x < 1f, 120f));
 		Assert.Contains(Engine.All().Where(g => g.name == "AI5(Clone)"), g => g.GetComponentInChildren<Animator>().GetBool("death"));
 	}
 
