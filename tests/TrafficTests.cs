@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Host;
 using UnityEngine;
@@ -55,18 +56,25 @@ public class TrafficTests : Play
 		Assert.All(spawns, s => Assert.True(At(s.Item2, AiSpawner.mee.posAnimal)));
 	}
 
-	// Watches the AI2 cars until one is taken off the road past that z (ahead, or behind when negative).
-	static AICar2 Removed(float z)
+	// Watches the AI2 cars until one is taken off the road in that target's box (in a frame where no new car is
+	// spawned that may take its freed slot again): its slot is freed, and it is gone half a second later.
+	static void AssertRemovedAt(string target)
 	{
+		float at = Player.Find(target).transform.position.z;
 		AICar2 removed = null;
 		AICar2[] driving = new AICar2[0];
+		HashSet<AICar2> seen = new HashSet<AICar2>();
 		WaitUntil(() =>
 		{
-			removed = driving.FirstOrDefault(c => !c.isActive && c.transform.position.z * System.Math.Sign(z) > System.Math.Abs(z));
-			driving = Engine.All().Select(g => g.GetComponent<AICar2>()).Where(c => c != null && c.isActive).ToArray();
+			AICar2[] cars = Engine.All().Select(g => g.GetComponent<AICar2>()).Where(c => c != null).ToArray();
+			if (cars.Count(seen.Add) == 0) removed = driving.FirstOrDefault(c => !c.isActive && System.Math.Abs(c.transform.position.z - at) < 7f);
+			driving = cars.Where(c => c.isActive).ToArray();
 			return removed != null;
 		}, 30f);
-		return removed;
+		Assert.NotNull(removed);
+		Assert.False(AiSpawner.mee.filledPos[removed.filledpos]);
+		Wait(0.5f);
+		Assert.False(removed);
 	}
 
 	[Fact]
@@ -74,16 +82,10 @@ public class TrafficTests : Play
 	{
 		ToRace("endlessOwBtn");
 		ToRightLane();
-		AICar2 car = Removed(400f);
-		Assert.InRange(car.transform.position.z, 400f, 430f);
-		Assert.False(AiSpawner.mee.filledPos[car.filledpos]);
-		Wait(0.5f);
-		Assert.False(car);
+		AssertRemovedAt("targetFront");
 		Player.Press("accelerationBtn");
 		Assert.True(WaitUntil(() => PlayArea.globalSpeed > 7f, 10f));
-		car = Removed(-30f);
-		Assert.InRange(car.transform.position.z, -50f, -30f);
-		Assert.False(AiSpawner.mee.filledPos[car.filledpos]);
+		AssertRemovedAt("targetBack");
 	}
 
 	[Fact]
