@@ -80,13 +80,13 @@ namespace UnityEngine
 	{
 		internal static BoxCollider[] Boxes()
 		{
-			return Engine.Live().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<BoxCollider>()).ToArray();
+			return Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<BoxCollider>()).ToArray();
 		}
 
 		// Rigidbodies move by their velocity; boxes that begin to overlap get OnTriggerEnter or OnCollisionEnter.
 		internal static void Step()
 		{
-			foreach (Rigidbody body in Engine.Live().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody>()).ToArray())
+			foreach (Rigidbody body in Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody>()).ToArray())
 				body.transform.position = body.transform.position + body.velocity * Time.deltaTime;
 			BoxCollider[] boxes = Boxes();
 			Engine.Untouch(new HashSet<BoxCollider>(boxes));
@@ -114,7 +114,7 @@ namespace UnityEngine
 
 		public static Camera main
 		{
-			get { return Engine.Live().Where(g => g.activeInHierarchy && g.tag == "MainCamera").Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled); }
+			get { return Engine.objects.Where(g => g.activeInHierarchy && g.tag == "MainCamera").Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled); }
 		}
 
 		public Ray ScreenPointToRay(Vector3 position)

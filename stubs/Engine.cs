@@ -17,7 +17,7 @@ namespace UnityEngine
 		public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
 		public static readonly Dictionary<string, Func<GameObject>> Prefabs = new Dictionary<string, Func<GameObject>>();
 		public static readonly Dictionary<string, Object> Assets = new Dictionary<string, Object>();
-		public static int frame;
+		static int frame;
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Timed> invokes = new List<Timed>();
@@ -32,9 +32,7 @@ namespace UnityEngine
 		static double now;
 		internal static string levelToLoad;
 
-		internal static IEnumerable<GameObject> Live() { return objects.Where(g => !g.destroyed); }
-
-		public static IEnumerable<GameObject> All() { return Live().ToArray(); }
+		public static IEnumerable<GameObject> All() { return objects.ToArray(); }
 
 		// Ends every object, timer and input of an earlier run; PlayerPrefs are kept in their file.
 		public static void Reset(string prefsPath)
@@ -86,7 +84,7 @@ namespace UnityEngine
 				Debug.Log("error: level '" + name + "' couldn't be loaded because it has not been added to the build");
 				return;
 			}
-			foreach (GameObject g in Live().ToArray()) if (g.transform.parent == null && !g.kept) Kill(g);
+			foreach (GameObject g in objects.ToArray()) if (g.transform.parent == null && !g.kept) Kill(g);
 			Application.loadedLevelName = name;
 			Debug.Log("scene " + name);
 			Build(() => { build(); return (GameObject)null; });
