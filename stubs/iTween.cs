@@ -54,10 +54,12 @@ public class iTween : MonoBehaviour
 
 	void Write(float[] v)
 	{
+		GUITexture gui = GetComponent<GUITexture>();
+		Renderer renderer = GetComponent<Renderer>();
 		if (kind == "move") transform.position = new Vector3(v[0], v[1], v[2]);
 		else if (kind == "scale") transform.localScale = new Vector3(v[0], v[1], v[2]);
-		else if (GetComponent<GUITexture>() != null) { Color c = GetComponent<GUITexture>().color; c.a = v[0]; GetComponent<GUITexture>().color = c; }
-		else if (GetComponent<Renderer>() != null) GetComponent<Renderer>().material.color.a = v[0];
+		else if (gui != null) gui.color = new Color(gui.color.r, gui.color.g, gui.color.b, v[0]);
+		else if (renderer != null) renderer.material.color.a = v[0];
 	}
 
 	void Update()

@@ -84,6 +84,11 @@ public abstract class Play : IDisposable
 	protected void ToRace(string mode, string theme = "desertTheme", string savedPrefs = "")
 	{
 		ToModes(savedPrefs);
+		FromModesToRace(mode, theme);
+	}
+
+	protected static void FromModesToRace(string mode, string theme)
+	{
 		Click(mode);
 		Wait(1.5f);
 		if (mode != "animalModeBtn") { Click(theme); Wait(1f); }

@@ -195,12 +195,7 @@ public class RaceTests : Play
 		Click("buyBtn");
 		Click("ContinueBtn");
 		Wait(1.5f);
-		Click("endlessOwBtn");
-		Wait(1.5f);
-		Click("snowTheme");
-		Wait(3.2f);
-		Click("helpOk");
-		Wait(3.1f);
+		FromModesToRace("endlessOwBtn", "snowTheme");
 		Assert.Equal(new[] { "carModel2" }, PlayerCar.mee.GetComponent<CurrentCarSlection>().allCars.Where(c => c.activeInHierarchy).Select(c => c.name));
 		ToRightLane();
 		Player.Press("accelerationBtn");

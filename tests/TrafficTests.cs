@@ -138,12 +138,7 @@ public class TrafficTests : Play
 		Click("buyBtn");
 		Click("ContinueBtn");
 		Wait(1.5f);
-		Click("endlessOwBtn");
-		Wait(1.5f);
-		Click("cityTheme");
-		Wait(3.2f);
-		Click("helpOk");
-		Wait(3.1f);
+		FromModesToRace("endlessOwBtn", "cityTheme");
 		ToRightLane();
 		Player.Press("accelerationBtn");
 		bool passed = false;
