@@ -76,10 +76,11 @@ namespace Host
 			Wait(1f / 30f);
 		}
 
-		// A pointer stays down on its target across waits; several at once are several touches. Pointers just
-		// released lift on the next frame, before a new one goes down.
+		// A pointer stays down on its target across waits; several at once are several touches. Pressing a target
+		// already held lifts its pointer first. Pointers just released lift on the next frame, before a new one goes down.
 		public static void Press(string target)
 		{
+			if (held.ContainsKey(target)) Release(target);
 			if (Input.touchCount > held.Count) Wait(1f / 30f);
 			held[target] = Engine.Press(Point(target).Value);
 		}

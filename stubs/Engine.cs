@@ -261,7 +261,7 @@ namespace UnityEngine
 
 		static void Write(Run r) { Console.WriteLine(r.count > 1 ? r.line + " (x" + r.count + ")" : r.line); }
 
-		// Pointer k is touch k and mouse button k; the player presses and releases them.
+		// Pointer k is touch k, and pointer 0 mouse button 0; the player presses and releases them.
 		public static object Press(Vector2 at)
 		{
 			Input.Pointer p = new Input.Pointer { position = at, down = true, held = true };

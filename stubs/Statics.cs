@@ -7,12 +7,16 @@ namespace UnityEngine
 {
 	public enum KeyCode { LeftArrow, RightArrow, UpArrow, Space }
 
+	public enum TouchPhase { Began, Stationary, Ended }
+
 	public struct Touch
 	{
 		public Vector2 position;
+		public TouchPhase phase;
 	}
 
-	// Fed by the player: pointer k is touch k and mouse button k.
+	// Fed by the player: pointer k is touch k. Pointer 0 is also mouse button 0, as Unity lets the first touch
+	// stand for the mouse; touches never press mouse buttons 1 and 2.
 	public static class Input
 	{
 		internal class Pointer { public Vector2 position; public bool down, held, up; }
@@ -32,13 +36,17 @@ namespace UnityEngine
 
 		public static int touchCount { get { return pointers.Count; } }
 
-		public static Touch GetTouch(int index) { return new Touch { position = pointers[index].position }; }
+		public static Touch GetTouch(int index)
+		{
+			Pointer p = pointers[index];
+			return new Touch { position = p.position, phase = p.up ? TouchPhase.Ended : p.down ? TouchPhase.Began : TouchPhase.Stationary };
+		}
 
-		public static bool GetMouseButtonDown(int button) { return button < pointers.Count && pointers[button].down; }
+		public static bool GetMouseButtonDown(int button) { return button == 0 && pointers.Count > 0 && pointers[0].down; }
 
-		public static bool GetMouseButton(int button) { return button < pointers.Count && pointers[button].held; }
+		public static bool GetMouseButton(int button) { return button == 0 && pointers.Count > 0 && pointers[0].held; }
 
-		public static bool GetMouseButtonUp(int button) { return button < pointers.Count && pointers[button].up; }
+		public static bool GetMouseButtonUp(int button) { return button == 0 && pointers.Count > 0 && pointers[0].up; }
 
 		public static bool GetKey(KeyCode key) { return false; }
 	}

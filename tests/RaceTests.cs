@@ -74,11 +74,17 @@ public class RaceTests : Play
 	{
 		ToRace("endlessOwBtn");
 		Assert.Equal("tilt", PlayerPrefs.GetString("controllerInput"));
+		Assert.False(Get<GUITexture>("rightGui").enabled);
 		Click("mobileTilt");
 		Assert.Equal("button", PlayerPrefs.GetString("controllerInput"));
+		Assert.True(Get<GUITexture>("leftGui").enabled && Get<GUITexture>("rightGui").enabled);
+		// One finger accelerates while a second one steers.
+		Player.Press("accelerationBtn");
 		Player.Press("rightGui");
 		Wait(1f);
 		Assert.InRange(X, 0f, 2.5f);
+		Assert.InRange(Speed, 20f, 30f);
+		Player.Release("accelerationBtn");
 		Wait(5f);
 		Player.Release("rightGui");
 		Assert.InRange(X, 2.5f, 2.61f);
@@ -91,6 +97,7 @@ public class RaceTests : Play
 		Assert.InRange(X, -8.19f, -8.09f);
 		Click("mobileTilt");
 		Assert.Equal("tilt", PlayerPrefs.GetString("controllerInput"));
+		Assert.False(Get<GUITexture>("leftGui").enabled || Get<GUITexture>("rightGui").enabled);
 		Wait(0.5f);
 		Assert.InRange(X, -5f, 0f);
 	}

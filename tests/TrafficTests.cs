@@ -77,6 +77,38 @@ public class TrafficTests : Play
 		Assert.False(removed);
 	}
 
+	static IEnumerable<MonoBehaviour> AiCars() { return Engine.All().Where(g => g.tag == "AI").Select(g => g.GetComponent<MonoBehaviour>()); }
+
+	// The spawner's count against the AI cars on the road: each one driving, or placed this frame and not yet started.
+	static void AssertCounted(HashSet<MonoBehaviour> seen)
+	{
+		Assert.Equal(AiCars().Count(car => (bool)car.GetType().GetField("isActive").GetValue(car) | seen.Add(car)), AiSpawner.totalCarsOnStage);
+	}
+
+	[Fact]
+	public void CarCount_FollowsTheCars_ABumpFarAheadTakesBothOff_ABumpNearerKeepsBothDriving()
+	{
+		ToRace("endlessOwBtn");
+		ToRightLane();
+		HashSet<MonoBehaviour> seen = new HashSet<MonoBehaviour>(AiCars());
+		Wait(1f / 30f);
+		AICar4 bus = null;
+		AICar2[] cars = null;
+		Assert.True(WaitUntil(() =>
+		{
+			AssertCounted(seen);
+			bus = Engine.All().Select(g => g.GetComponent<AICar4>()).FirstOrDefault(c => c != null && c.isActive);
+			cars = Engine.All().Select(g => g.GetComponent<AICar2>()).Where(c => c != null && c.isActive).Take(3).ToArray();
+			return bus != null && cars.Length == 3;
+		}, 20f));
+		cars[0].transform.position = cars[1].transform.position = new Vector3(-4.2f, 0f, 100f);
+		bus.transform.position = cars[2].transform.position = new Vector3(-7f, 0f, 300f);
+		Wait(1f / 30f);
+		Assert.True(cars[0].isActive && cars[1].isActive);
+		Assert.False(bus.isActive || cars[2].isActive);
+		WaitUntil(() => { AssertCounted(seen); return false; }, 10f);
+	}
+
 	[Fact]
 	public void Cars_DriveAwayToTargetFrontOnASlowRoad_ComeBackToTargetBackOnAFastOne_AndAreRemoved()
 	{
@@ -128,6 +160,17 @@ public class TrafficTests : Play
 		Assert.InRange(Speed, 100f, 161f);
 		Assert.Equal("1", Text("OverTextGui"));
 		Assert.Equal(1, Count("OTPopUp(Clone)"));
+	}
+
+	[Fact]
+	public void Overtake_PassingAnAnimalCountsInAnimalMode()
+	{
+		// Animals come in every lane, so crashes can end the race first: one fixed draw of the animals' lanes.
+		UnityEngine.Random.seed = 1;
+		ToRace("animalModeBtn");
+		ToRightLane();
+		Player.Press("accelerationBtn");
+		Assert.True(WaitUntil(() => HudText.mee.overTakes > 0, 40f));
 	}
 
 	[Fact]

@@ -255,7 +255,7 @@ public class PlayerCar : MonoBehaviour {
 			Touch touch = Input.GetTouch (i);
 
 
-			if (rightGui.GetScreenRect ().Contains (touch.position) && Input.GetMouseButton (i)) {
+			if (rightGui.GetScreenRect ().Contains (touch.position) && touch.phase != TouchPhase.Ended) {
 				rightVal = Mathf.Lerp (0, 1, rightVal + 0.07f);
 				rightRVal = rightVal;
 				rightPress = true;
@@ -265,28 +265,28 @@ public class PlayerCar : MonoBehaviour {
 					rightPress = false;
 			}
 			
-			if (leftGui.GetScreenRect ().Contains (touch.position) && Input.GetMouseButtonUp (i)) {
+			if (leftGui.GetScreenRect ().Contains (touch.position) && touch.phase == TouchPhase.Ended) {
 				
 				iTween.ScaleTo (leftGui.gameObject, iTween.Hash ("x", .01f, "y", .01f, "time", 0f, "delay", 0, "easetype", "spring"));
 				
 			} 
-			if (leftGui.GetScreenRect ().Contains (touch.position) && Input.GetMouseButtonDown (i)) {
+			if (leftGui.GetScreenRect ().Contains (touch.position) && touch.phase == TouchPhase.Began) {
 				
 				iTween.ScaleTo (leftGui.gameObject, iTween.Hash ("x", .001f, "y", .001f, "time", 0f, "delay", 0, "easetype", "spring"));
 				
 			} 
 			
-			if (rightGui.GetScreenRect ().Contains (touch.position) && Input.GetMouseButtonUp (i)) {
+			if (rightGui.GetScreenRect ().Contains (touch.position) && touch.phase == TouchPhase.Ended) {
 				iTween.ScaleTo (rightGui.gameObject, iTween.Hash ("x", .01f, "y", .01f, "time", 0f, "delay", 0, "easetype", "spring"));
 			} 
 			
-			if (rightGui.GetScreenRect ().Contains (touch.position) && Input.GetMouseButtonDown (i)) {
+			if (rightGui.GetScreenRect ().Contains (touch.position) && touch.phase == TouchPhase.Began) {
 				iTween.ScaleTo (rightGui.gameObject, iTween.Hash ("x", .001f, "y", .001f, "time", 0f, "delay", 0, "easetype", "spring"));
 				
 			} 
 			
 			
-			if (leftGui.GetScreenRect ().Contains (touch.position) && Input.GetMouseButton (i)) {
+			if (leftGui.GetScreenRect ().Contains (touch.position) && touch.phase != TouchPhase.Ended) {
 				leftval = Mathf.Lerp (0, 1, leftval + 0.07f);
 				leftRVal = leftval;
 				leftPress = true;
@@ -306,14 +306,14 @@ public class PlayerCar : MonoBehaviour {
 			Touch onTouchClick = Input.GetTouch (i);
 			
 			//accelerate button+
-			if (accelerationBtn.GetScreenRect ().Contains (onTouchClick.position) && Input.GetMouseButtonUp (i)) {
+			if (accelerationBtn.GetScreenRect ().Contains (onTouchClick.position) && onTouchClick.phase == TouchPhase.Ended) {
 				isAccelarating = false;
 				DeAccelerate();
 
 				iTween.ScaleTo (accelerationBtn.gameObject, iTween.Hash ("x", .02f, "y", .02f, "time", 0f, "delay", 0, "easetype", "spring"));
 			} 
 			
-			if (accelerationBtn.GetScreenRect ().Contains (onTouchClick.position) && Input.GetMouseButtonDown (i)) {
+			if (accelerationBtn.GetScreenRect ().Contains (onTouchClick.position) && onTouchClick.phase == TouchPhase.Began) {
 				
 				iTween.ScaleTo (accelerationBtn.gameObject, iTween.Hash ("x", .001f, "y", .001f, "time", 0f, "delay", 0, "easetype", "spring"));
 				
@@ -321,14 +321,14 @@ public class PlayerCar : MonoBehaviour {
 
 
 			
-			if (accelerationBtn.GetScreenRect ().Contains (onTouchClick.position) && Input.GetMouseButton (i)) {
+			if (accelerationBtn.GetScreenRect ().Contains (onTouchClick.position) && onTouchClick.phase != TouchPhase.Ended) {
 				isAccelarating = true;
 				Accelerate();
 
 				
 			}
 			
-			if (mobileTilt.GetScreenRect ().Contains (onTouchClick.position) && Input.GetMouseButtonDown (i)) {
+			if (mobileTilt.GetScreenRect ().Contains (onTouchClick.position) && onTouchClick.phase == TouchPhase.Began) {
 
 				print (PlayerPrefs.GetString ("controllerInput"));
 
@@ -341,27 +341,28 @@ public class PlayerCar : MonoBehaviour {
 					PlayerPrefs.SetString ("controllerInput", "tilt");
 					
 				}
+				CheckForInputType();
 				
 			}
 
-			if (camView.GetScreenRect ().Contains (onTouchClick.position) && Input.GetMouseButtonDown (i)) {
+			if (camView.GetScreenRect ().Contains (onTouchClick.position) && onTouchClick.phase == TouchPhase.Began) {
 				ChangeCamView();
 			}
 			
 			
-			if (brake.GetScreenRect ().Contains (onTouchClick.position) && Input.GetMouseButton (i)) {
+			if (brake.GetScreenRect ().Contains (onTouchClick.position) && onTouchClick.phase != TouchPhase.Ended) {
 				Brake();
 			} 
 			
 			
-			if (brake.GetScreenRect ().Contains (onTouchClick.position) && Input.GetMouseButtonUp (i)) {
+			if (brake.GetScreenRect ().Contains (onTouchClick.position) && onTouchClick.phase == TouchPhase.Ended) {
 				carLights.SetActive(false);
 
 
 				iTween.ScaleTo (brake.gameObject, iTween.Hash ("x", .02f, "y", .02f, "time", 0f, "delay", 0, "easetype", "linear"));
 			} 
 			
-			if (brake.GetScreenRect ().Contains (onTouchClick.position) && Input.GetMouseButtonDown (i)) {
+			if (brake.GetScreenRect ().Contains (onTouchClick.position) && onTouchClick.phase == TouchPhase.Began) {
 				
 				AudioSource.PlayClipAtPoint(skidSound,GameObject.FindWithTag("MainCamera").transform.position);
 				iTween.ScaleTo (brake.gameObject, iTween.Hash ("x", .001f, "y", .001f, "time", 0f, "delay", 0, "easetype", "linear"));
@@ -370,7 +371,7 @@ public class PlayerCar : MonoBehaviour {
 			
 			
 			
-			if (brake.GetScreenRect ().Contains (onTouchClick.position) && Input.GetMouseButton (i)) {
+			if (brake.GetScreenRect ().Contains (onTouchClick.position) && onTouchClick.phase != TouchPhase.Ended) {
 				BrakeEffectDown();
 			} 
 			
@@ -705,7 +706,7 @@ public class PlayerCar : MonoBehaviour {
 		if(other.gameObject.tag == "OverTakeTrigger" && canOvertake == true ){
 
 
-			if(AICar2.mee.isActive || AICar3.mee.isActive || AICar4.mee.isActive || AICar5.mee.isActive){
+			if((AICar2.mee != null && AICar2.mee.isActive) || (AICar3.mee != null && AICar3.mee.isActive) || (AICar4.mee != null && AICar4.mee.isActive) || (AICar5.mee != null && AICar5.mee.isActive)){
 
 				if(currentDisplaySpeed >= maxDisplaySpeed - 60) {
 					HudText.mee.overTakes++;

@@ -108,12 +108,12 @@ public class AICar2 : MonoBehaviour
                 rigidbody.AddForce(Vector3.back * 5);
                 
             }
-            if (AiSpawner.totalCarsOnStage >= 0)
+            if (AiSpawner.totalCarsOnStage > 0 && !isActive)
             {
                 AiSpawner.totalCarsOnStage--;
             }
             int f = gameObject.GetComponent<AICar2>().filledpos;
-            AiSpawner.mee.filledPos[f] = false;
+            if (!isActive) AiSpawner.mee.filledPos[f] = false;
         }
 
         if (col.gameObject.tag == "PlayerCar"&& isActive)
@@ -141,7 +141,7 @@ public class AICar2 : MonoBehaviour
             int f = gameObject.GetComponent<AICar2>().filledpos;
             AiSpawner.mee.filledPos[f] = false;
             Destroy(gameObject, 2f);
-            if (AiSpawner.totalCarsOnStage >= 0)
+            if (AiSpawner.totalCarsOnStage > 0)
             {
                 AiSpawner.totalCarsOnStage--;
             }
@@ -155,7 +155,7 @@ public class AICar2 : MonoBehaviour
         {
             isActive = false;
             Destroy(gameObject, 0.5f);
-            if(AiSpawner.totalCarsOnStage >= 0 )
+            if(AiSpawner.totalCarsOnStage > 0 )
             {
                 AiSpawner.totalCarsOnStage--;
             }

@@ -85,6 +85,7 @@ public class AICar3 : MonoBehaviour
         {
             if (gameObject.transform.position.z > 155f)
             {
+                isActive = false;
                 var contact = col.contacts[0];
                 GameObject go1 = (GameObject)Instantiate(Resources.Load("carDash"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
                 GameObject go2 = (GameObject)Instantiate(Resources.Load("dust"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
@@ -103,13 +104,13 @@ public class AICar3 : MonoBehaviour
                 
             }
             
-            if (AiSpawner.totalCarsOnStage > 0)
+            if (AiSpawner.totalCarsOnStage > 0 && !isActive)
             {
                 AiSpawner.totalCarsOnStage--;
             }
 
             int f = gameObject.GetComponent<AICar3>().filledpos;
-            AiSpawner.mee.filledPos[f] = false;
+            if (!isActive) AiSpawner.mee.filledPos[f] = false;
         }
 
         if (col.gameObject.tag == "PlayerCar" && isActive)
@@ -133,8 +134,8 @@ public class AICar3 : MonoBehaviour
             HudText.currentSpeed = 10f;
             int f = gameObject.GetComponent<AICar3>().filledpos;
             AiSpawner.mee.filledPos[f] = false;
-            Destroy(gameObject, 1f);
-            if (AiSpawner.totalCarsOnStage >= 0)
+            Destroy(gameObject, 2f);
+            if (AiSpawner.totalCarsOnStage > 0)
             {
                 AiSpawner.totalCarsOnStage--;
             }

@@ -84,6 +84,7 @@ public class AICar4 : MonoBehaviour
         {
             if (gameObject.transform.position.z > 155f)
             {
+                isActive = false;
                 var contact = col.contacts[0];
                 GameObject go1 = (GameObject)Instantiate(Resources.Load("carDash"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
                 GameObject go2 = (GameObject)Instantiate(Resources.Load("dust"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
@@ -101,12 +102,12 @@ public class AICar4 : MonoBehaviour
                 rigidbody.AddForce(Vector3.back * 5);
                 
             }
-            if (AiSpawner.totalCarsOnStage > 0)
+            if (AiSpawner.totalCarsOnStage > 0 && !isActive)
             {
                 AiSpawner.totalCarsOnStage--;
             }
             int f = gameObject.GetComponent<AICar4>().filledpos;
-            AiSpawner.mee.filledPos[f] = false;
+            if (!isActive) AiSpawner.mee.filledPos[f] = false;
         }
 
         if (col.gameObject.tag == "PlayerCar"&& isActive)
@@ -130,7 +131,7 @@ public class AICar4 : MonoBehaviour
             int f = gameObject.GetComponent<AICar4>().filledpos;
             AiSpawner.mee.filledPos[f] = false;
             Destroy(gameObject, 4f);
-            if (AiSpawner.totalCarsOnStage >= 0)
+            if (AiSpawner.totalCarsOnStage > 0)
             {
                 AiSpawner.totalCarsOnStage--;
             }
@@ -144,7 +145,7 @@ public class AICar4 : MonoBehaviour
         {
             isActive = false;
             Destroy(gameObject, 0.5f);
-            if (AiSpawner.totalCarsOnStage >= 0)
+            if (AiSpawner.totalCarsOnStage > 0)
             {
                 AiSpawner.totalCarsOnStage--;
             }

@@ -81,6 +81,7 @@ public class AICar5 : MonoBehaviour {
         {
             if (gameObject.transform.position.z > 155)
             {
+                isActive = false;
                 ContactPoint contact = col.contacts[0];
                 GameObject carDash = (GameObject)Instantiate(Resources.Load("carDash"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
                 GameObject dust = (GameObject)Instantiate(Resources.Load("dust"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
@@ -98,12 +99,12 @@ public class AICar5 : MonoBehaviour {
                 rigidbody.AddForce(Vector3.back * 5f);
             }
 
-            if (AiSpawner.totalCarsOnStage > 0)
+            if (AiSpawner.totalCarsOnStage > 0 && isActive == false)
             {
                 AiSpawner.totalCarsOnStage--;
             }
             int c = gameObject.GetComponent<AICar5>().filledpos;
-            AiSpawner.mee.filledPos[c] = false;
+            if (isActive == false) AiSpawner.mee.filledPos[c] = false;
         }
 
         if (col.gameObject.tag == "PlayerCar" && isActive == true)
@@ -135,7 +136,7 @@ public class AICar5 : MonoBehaviour {
             int d = gameObject.GetComponent<AICar5>().filledpos;
             AiSpawner.mee.filledPos[d] = false;
             Destroy(gameObject, 4);
-            if (AiSpawner.totalCarsOnStage >= 0)
+            if (AiSpawner.totalCarsOnStage > 0)
             {
                 AiSpawner.totalCarsOnStage--;
             }
@@ -148,7 +149,7 @@ public class AICar5 : MonoBehaviour {
         {
             isActive = false;
             Destroy(gameObject, 0.5f);
-            if (AiSpawner.totalCarsOnStage >= 0)
+            if (AiSpawner.totalCarsOnStage > 0)
             {
                 AiSpawner.totalCarsOnStage--;
             }

@@ -75,7 +75,6 @@ public class AiSpawner : MonoBehaviour
         totalCarsOnStage++;
 
         posMe = new Vector3(posHeavyTraffic[2].transform.position.x, posHeavyTraffic[2].transform.position.y, posHeavyTraffic[2].transform.position.z);
-        totalCarsOnStage++;
         GameObject newEnemy8 = (GameObject)Instantiate(Resources.Load("AI4"), posMe, Quaternion.AngleAxis(0, new Vector3(0, 180, 0)));
         totalCarsOnStage++;
 
@@ -88,12 +87,12 @@ public class AiSpawner : MonoBehaviour
         filledPos[14] = true;
         filledPos[15] = true;
 
-        if (newEnemy6.name == "AI2(Clone)")
+        if (newEnemy7.name == "AI2(Clone)")
         {
-            newEnemy6.GetComponent<AICar2>().filledpos = 12;
-            newEnemy6.GetComponent<AICar2>().filledpos = 13;
-            newEnemy6.GetComponent<AICar2>().filledpos = 14;
-            newEnemy6.GetComponent<AICar2>().filledpos = 15;
+            newEnemy6.GetComponent<AICar4>().filledpos = 12;
+            newEnemy7.GetComponent<AICar2>().filledpos = 13;
+            newEnemy8.GetComponent<AICar4>().filledpos = 14;
+            newEnemy9.GetComponent<AICar2>().filledpos = 15;
         }
     }
 
@@ -160,6 +159,8 @@ public class AiSpawner : MonoBehaviour
         {
             posMe4 = new Vector3(posAnimal[myRandomPosAnimal].transform.position.x, posAnimal[myRandomPosAnimal].transform.position.y, posAnimal[myRandomPosAnimal].transform.position.z);
             GameObject anyMals = (GameObject)Instantiate(Resources.Load("AI5"), posMe4, Quaternion.AngleAxis(0f, new Vector3(0, 180, 0)));
+            totalCarsOnStage++;
+            anyMals.GetComponent<AICar5>().filledpos = myRandomPos;
         }
     }
 }

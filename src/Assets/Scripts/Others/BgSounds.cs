@@ -28,7 +28,7 @@ public class BgSounds : MonoBehaviour {
 	
 	void Start () {
 		
-		checkSound();
+		StartCoroutine("checkSound");
 		
 	}
 	

@@ -38,7 +38,7 @@ public class Coin : MonoBehaviour {
 	}
 
 	void SpawnAgain () {
-		myRandomPos = Random.Range(0,poses.Length);
+		myRandomPos = Random.Range(0,currntRow == "R2" ? poses2.Length : currntRow == "R3" ? poses3.Length : poses.Length);
 		
 		if(currntRow == "R1"){
 			gameObject.SetActive(true);
