@@ -33,13 +33,13 @@ public class ModeSelection : MonoBehaviour
 
 	private Vector3 onePrePos;
 
-	private float xval;
+	private float aspectRatio;
 
-	private float xdashval;
+	private float scaledWidth;
 
-	private float ydashval;
+	private float widthDivisor;
 
-	private float zval;
+	private float heightDivisor;
 
 	private Vector3 animalPos;
 
@@ -179,45 +179,45 @@ public class ModeSelection : MonoBehaviour
 		int i = 0;
 		while (i < array.Length)
 		{
-			GUITexture gUITexture = array[i];
-			if (gUITexture.gameObject.tag != "bg")
+			GUITexture texture = array[i];
+			if (texture.gameObject.tag != "bg")
 			{
-				this.buttoncalculations(gUITexture.pixelInset.width, gUITexture.pixelInset.height, 1280f, 800f);
-				gUITexture.pixelInset = new Rect(-((float)Screen.width / this.ydashval) / 2f, -((float)Screen.width / this.zval) / 2f, (float)Screen.width / this.ydashval, (float)Screen.width / this.zval);
+				this.buttoncalculations(texture.pixelInset.width, texture.pixelInset.height, 1280f, 800f);
+				texture.pixelInset = new Rect(-((float)Screen.width / this.widthDivisor) / 2f, -((float)Screen.width / this.heightDivisor) / 2f, (float)Screen.width / this.widthDivisor, (float)Screen.width / this.heightDivisor);
 			}
 			else
 			{
-				gUITexture.pixelInset = new Rect((float)(-(float)Screen.width / 2), (float)(-(float)Screen.height / 2), (float)Screen.width, (float)Screen.height);
+				texture.pixelInset = new Rect((float)(-(float)Screen.width / 2), (float)(-(float)Screen.height / 2), (float)Screen.width, (float)Screen.height);
 			}
 			i++;
 		}
 	}
 
-	private void xfun(float buttonwidth, float buttonheight)
+	private void calcAspectRatio(float buttonwidth, float buttonheight)
 	{
-		this.xval = buttonwidth / buttonheight;
+		this.aspectRatio = buttonwidth / buttonheight;
 	}
 
-	private void xdashfun(float buttonwidth, float pageres, float minscreen)
+	private void calcScaledWidth(float buttonwidth, float pageres, float minscreen)
 	{
-		this.xdashval = buttonwidth * minscreen / pageres;
+		this.scaledWidth = buttonwidth * minscreen / pageres;
 	}
 
-	private void ydashfun(float minscreen, float xdashval)
+	private void calcWidthDivisor(float minscreen, float scaledWidth)
 	{
-		this.ydashval = minscreen / xdashval;
+		this.widthDivisor = minscreen / scaledWidth;
 	}
 
-	private void zfun()
+	private void calcHeightDivisor()
 	{
-		this.zval = this.xval * this.ydashval;
+		this.heightDivisor = this.aspectRatio * this.widthDivisor;
 	}
 
 	private void buttoncalculations(float buttonwidth, float buttonheight, float pageres, float minscreen)
 	{
-		this.xfun(buttonwidth, buttonheight);
-		this.xdashfun(buttonwidth, pageres, minscreen);
-		this.ydashfun(minscreen, this.xdashval);
-		this.zfun();
+		this.calcAspectRatio(buttonwidth, buttonheight);
+		this.calcScaledWidth(buttonwidth, pageres, minscreen);
+		this.calcWidthDivisor(minscreen, this.scaledWidth);
+		this.calcHeightDivisor();
 	}
 }

@@ -50,10 +50,10 @@ public class GameOver : MonoBehaviour
 
 	}
 	
-	float xval;
-	float xdashval;
-	float ydashval;
-	float zval;
+	float aspectRatio;
+	float scaledWidth;
+	float widthDivisor;
+	float heightDivisor;
 	void resolutionIndependent()
 	{
 		foreach(GUITexture texture in allTextures) 
@@ -61,7 +61,7 @@ public class GameOver : MonoBehaviour
 			if(texture.gameObject.tag != "bg"  )
 			{
 				buttoncalculations(texture.pixelInset.width, texture.pixelInset.height, 1280, 800);
-				texture.pixelInset = new Rect(-(Screen.width/ydashval)/2,-(Screen.width/zval)/2,Screen.width/ydashval , Screen.width/zval);
+				texture.pixelInset = new Rect(-(Screen.width/widthDivisor)/2,-(Screen.width/heightDivisor)/2,Screen.width/widthDivisor , Screen.width/heightDivisor);
 
 			}
 			else
@@ -77,32 +77,32 @@ public class GameOver : MonoBehaviour
 		}
 	}
 	
-	void xfun(float buttonwidth, float buttonheight)
+	void calcAspectRatio(float buttonwidth, float buttonheight)
 	{
-		xval = buttonwidth/buttonheight;
+		aspectRatio = buttonwidth/buttonheight;
 	}
 	
-	void xdashfun(float buttonwidth, float pageres, float minscreen)
+	void calcScaledWidth(float buttonwidth, float pageres, float minscreen)
 	{
-		xdashval = buttonwidth*minscreen/pageres;
+		scaledWidth = buttonwidth*minscreen/pageres;
 	}
 	
-	void ydashfun(float minscreen, float xdashval)
+	void calcWidthDivisor(float minscreen, float scaledWidth)
 	{
-		ydashval = minscreen/xdashval  ;
+		widthDivisor = minscreen/scaledWidth  ;
 	}
 	
-	void zfun()
+	void calcHeightDivisor()
 	{
-		zval = xval*ydashval ;
+		heightDivisor = aspectRatio*widthDivisor ;
 	}
 	
 	void buttoncalculations(float buttonwidth, float buttonheight, float pageres, float minscreen)
 	{
-		xfun(buttonwidth, buttonheight);
-		xdashfun(buttonwidth, pageres, minscreen);
-		ydashfun(minscreen, xdashval);
-		zfun();
+		calcAspectRatio(buttonwidth, buttonheight);
+		calcScaledWidth(buttonwidth, pageres, minscreen);
+		calcWidthDivisor(minscreen, scaledWidth);
+		calcHeightDivisor();
 	}
 	
 }

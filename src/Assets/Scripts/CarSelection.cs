@@ -29,10 +29,10 @@ public class CarSelection : MonoBehaviour
     public GUITexture lifeBar;
     public GUITexture rateStrip;
     public GUITexture plusBtn;
-    float xval;
-    float xdashval;
-    float ydashval;
-    float zval;
+    float aspectRatio;
+    float scaledWidth;
+    float widthDivisor;
+    float heightDivisor;
     public GUIText moneyGui;
 
     public static int currentCar;
@@ -537,7 +537,7 @@ public class CarSelection : MonoBehaviour
             if (obj.gameObject.tag != "bg")
             {
                 buttoncalculations(obj.pixelInset.width, obj.pixelInset.height, 1280, 800);
-                obj.pixelInset = new Rect(-(Screen.width / ydashval) / 2, -(Screen.width / zval) / 2, (Screen.width / ydashval), Screen.width / zval);
+                obj.pixelInset = new Rect(-(Screen.width / widthDivisor) / 2, -(Screen.width / heightDivisor) / 2, (Screen.width / widthDivisor), Screen.width / heightDivisor);
             }
             else
             {
@@ -545,28 +545,28 @@ public class CarSelection : MonoBehaviour
             }
         }
     }
-    void xfun(float buttonwidth, float buttonheight)
+    void calcAspectRatio(float buttonwidth, float buttonheight)
     {
-        xval = buttonwidth / buttonheight;
+        aspectRatio = buttonwidth / buttonheight;
     }
-    void xdashfun(float buttonwidth, float pageres, float minscreen)
+    void calcScaledWidth(float buttonwidth, float pageres, float minscreen)
     {
-        xdashval = buttonwidth * minscreen / pageres;
+        scaledWidth = buttonwidth * minscreen / pageres;
     }
-    void ydashfun(float minscreen, float xdashval)
+    void calcWidthDivisor(float minscreen, float scaledWidth)
     {
-        ydashval = minscreen / xdashval;
+        widthDivisor = minscreen / scaledWidth;
     }
-    void zfun()
+    void calcHeightDivisor()
     {
-        zval = xval * ydashval;
+        heightDivisor = aspectRatio * widthDivisor;
     }
     void buttoncalculations(float buttonwidth, float buttonheight, float pageres, float minscreen)
     {
-        xfun(buttonwidth, buttonheight);
-        xdashfun(buttonwidth, pageres, minscreen);
-        ydashfun(minscreen, xdashval);
-        zfun();
+        calcAspectRatio(buttonwidth, buttonheight);
+        calcScaledWidth(buttonwidth, pageres, minscreen);
+        calcWidthDivisor(minscreen, scaledWidth);
+        calcHeightDivisor();
 
     }
 }

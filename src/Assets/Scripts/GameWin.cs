@@ -16,10 +16,10 @@ public class GameWin : MonoBehaviour
 
     public GUITexture[] allTextures;
 
-    private float xval;
-    private float xdashval;
-    private float ydashval;
-    private float zval;
+    private float aspectRatio;
+    private float scaledWidth;
+    private float widthDivisor;
+    private float heightDivisor;
 
     void Start()
     {
@@ -47,7 +47,7 @@ public class GameWin : MonoBehaviour
             if (go.gameObject.tag != "bg")
             {
                 buttoncalculations(go.pixelInset.width, go.pixelInset.height, 1280, 800);
-                go.pixelInset = new Rect(-(Screen.width / ydashval) / 2, -(Screen.width / zval) / 2, Screen.width / ydashval, Screen.width / zval);
+                go.pixelInset = new Rect(-(Screen.width / widthDivisor) / 2, -(Screen.width / heightDivisor) / 2, Screen.width / widthDivisor, Screen.width / heightDivisor);
             }
             else
             {
@@ -85,32 +85,32 @@ public class GameWin : MonoBehaviour
 
 
 
-    void xfun(float buttonwidth, float buttonheight)
+    void calcAspectRatio(float buttonwidth, float buttonheight)
     {
-        xval = buttonwidth / buttonheight;
+        aspectRatio = buttonwidth / buttonheight;
     }
 
-    void xdashfun(float buttonwidth, float pageres, float minscreen)
+    void calcScaledWidth(float buttonwidth, float pageres, float minscreen)
     {
-        xdashval = buttonwidth * minscreen / pageres;
+        scaledWidth = buttonwidth * minscreen / pageres;
     }
 
-    void ydashfun(float minscreen, float xdashval)
+    void calcWidthDivisor(float minscreen, float scaledWidth)
     {
-        ydashval = minscreen / xdashval;
+        widthDivisor = minscreen / scaledWidth;
     }
 
-    void zfun()
+    void calcHeightDivisor()
     {
-        zval = xval * ydashval;
+        heightDivisor = aspectRatio * widthDivisor;
     }
 
     void buttoncalculations(float buttonwidth, float buttonheight, float pageres, float minscreen)
     {
-        xfun(buttonwidth, buttonheight);
-        xdashfun(buttonwidth, pageres, minscreen);
-        ydashfun(minscreen, xdashval);
-        zfun();
+        calcAspectRatio(buttonwidth, buttonheight);
+        calcScaledWidth(buttonwidth, pageres, minscreen);
+        calcWidthDivisor(minscreen, scaledWidth);
+        calcHeightDivisor();
     }
 
 

@@ -12,10 +12,10 @@ public class Settings : MonoBehaviour {
 	public GUITexture mg;
 	public GUITexture fb;
 
-	private float xval;
-	private float xdashval;
-	private float ydashval;
-	private float zval;
+	private float aspectRatio;
+	private float scaledWidth;
+	private float widthDivisor;
+	private float heightDivisor;
 
 	public AudioClip BtnSound;
 
@@ -68,7 +68,7 @@ public class Settings : MonoBehaviour {
 					if(allTexture.gameObject.tag!="bg")
 					{
 						buttoncalculations(allTexture.pixelInset.width,allTexture.pixelInset.height,1280f,800f);
-						allTexture.pixelInset=new  Rect(-(Screen.width/ydashval)/2,-(Screen.width/zval)/2,Screen.width/ydashval,Screen.width/zval);
+						allTexture.pixelInset=new  Rect(-(Screen.width/widthDivisor)/2,-(Screen.width/heightDivisor)/2,Screen.width/widthDivisor,Screen.width/heightDivisor);
 					}
 					else
 					{
@@ -76,28 +76,28 @@ public class Settings : MonoBehaviour {
 					}
 		}
 	}
-	void xfun(float buttonwidth,float buttonheight)
+	void calcAspectRatio(float buttonwidth,float buttonheight)
 	{
-		xval=buttonwidth/buttonheight;
+		aspectRatio=buttonwidth/buttonheight;
 	}
-	void xdashfun(float buttonwidth,float pageres,float minscreen)
+	void calcScaledWidth(float buttonwidth,float pageres,float minscreen)
 	{
-		xdashval=buttonwidth*minscreen/pageres;
+		scaledWidth=buttonwidth*minscreen/pageres;
 	}
-	void ydashfun(float minscreen,float xdashval)
+	void calcWidthDivisor(float minscreen,float scaledWidth)
 	{
-		ydashval=minscreen/xdashval;
+		widthDivisor=minscreen/scaledWidth;
 	}
-	void zfun()
+	void calcHeightDivisor()
 	{
-		zval=xval*ydashval;
+		heightDivisor=aspectRatio*widthDivisor;
 	}
 
 	void buttoncalculations(float buttonwidth,float buttonheight,float pageres,float minscreen)
 	{
-		xfun (buttonwidth,buttonheight);
-		xdashfun (buttonwidth,pageres,minscreen);
-		ydashfun (minscreen,xdashval);
-		zfun ();
+		calcAspectRatio (buttonwidth,buttonheight);
+		calcScaledWidth (buttonwidth,pageres,minscreen);
+		calcWidthDivisor (minscreen,scaledWidth);
+		calcHeightDivisor ();
 	}
 }

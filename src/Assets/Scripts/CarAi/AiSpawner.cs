@@ -36,14 +36,14 @@ public class AiSpawner : MonoBehaviour
     void EnemyOnAttack()
     {
         enemyCountDown++;
-        CheckForSoldierEntry();
+        CheckForCarEntry();
     }
 
     void OnGUI()
     {
     }
 
-    void CheckForSoldierEntry()
+    void CheckForCarEntry()
     {
         if (enemyCountDown == enemyTimerIntervals[3] || enemyCountDown == enemyTimerIntervals[6])
         {
@@ -54,7 +54,7 @@ public class AiSpawner : MonoBehaviour
         }
         if (enemyCountDown == enemyTimerIntervals[0] || enemyCountDown == enemyTimerIntervals[1] || enemyCountDown == enemyTimerIntervals[2] || enemyCountDown == enemyTimerIntervals[3] || enemyCountDown == enemyTimerIntervals[4] || enemyCountDown == enemyTimerIntervals[5] || enemyCountDown == enemyTimerIntervals[6] || enemyCountDown == enemyTimerIntervals[7] || enemyCountDown == enemyTimerIntervals[8] || enemyCountDown == enemyTimerIntervals[9] || enemyCountDown == enemyTimerIntervals[9] || enemyCountDown == enemyTimerIntervals[10])
         {
-            spawnSoldier();
+            spawnCar();
         }
         if (enemyCountDown > (enemyTimerIntervals[enemyTimerIntervals.Length - 1]))
         {
@@ -96,7 +96,7 @@ public class AiSpawner : MonoBehaviour
         }
     }
 
-    void spawnSoldier()
+    void spawnCar()
     {
         myRandomPos++;
         myRandomPosAnimal++;
@@ -158,9 +158,9 @@ public class AiSpawner : MonoBehaviour
         if (ModeSelection.gameMode == "animalMode")
         {
             posMe4 = new Vector3(posAnimal[myRandomPosAnimal].transform.position.x, posAnimal[myRandomPosAnimal].transform.position.y, posAnimal[myRandomPosAnimal].transform.position.z);
-            GameObject anyMals = (GameObject)Instantiate(Resources.Load("AI5"), posMe4, Quaternion.AngleAxis(0f, new Vector3(0, 180, 0)));
+            GameObject animal = (GameObject)Instantiate(Resources.Load("AI5"), posMe4, Quaternion.AngleAxis(0f, new Vector3(0, 180, 0)));
             totalCarsOnStage++;
-            anyMals.GetComponent<AICar5>().filledpos = myRandomPos;
+            animal.GetComponent<AICar5>().filledpos = myRandomPos;
         }
     }
 }
