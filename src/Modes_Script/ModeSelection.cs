@@ -175,11 +175,8 @@ public class ModeSelection : MonoBehaviour
 
 	private void resolutionIndependent()
 	{
-		GUITexture[] array = this.allTextures;
-		int i = 0;
-		while (i < array.Length)
+		foreach (GUITexture texture in this.allTextures)
 		{
-			GUITexture texture = array[i];
 			if (texture.gameObject.tag != "bg")
 			{
 				this.buttoncalculations(texture.pixelInset.width, texture.pixelInset.height, 1280f, 800f);
@@ -189,7 +186,6 @@ public class ModeSelection : MonoBehaviour
 			{
 				texture.pixelInset = new Rect((float)(-(float)Screen.width / 2), (float)(-(float)Screen.height / 2), (float)Screen.width, (float)Screen.height);
 			}
-			i++;
 		}
 	}
 

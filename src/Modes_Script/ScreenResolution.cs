@@ -170,11 +170,8 @@ public class ScreenResolution : MonoBehaviour
 
 	private void resolutionIndependent()
 	{
-		GUITexture[] array = this.allTextures;
-		int i = 0;
-		while (i < array.Length)
+		foreach (GUITexture texture in this.allTextures)
 		{
-			GUITexture texture = array[i];
 			if (texture.gameObject.tag != "bg")
 			{
 				this.buttoncalculations(texture.pixelInset.width, texture.pixelInset.height, 1280f, 800f);
@@ -184,7 +181,6 @@ public class ScreenResolution : MonoBehaviour
 			{
 				texture.pixelInset = new Rect((float)(-(float)Screen.width / 2), (float)(-(float)Screen.height / 2), (float)Screen.width, (float)Screen.height);
 			}
-			i++;
 		}
 	}
 

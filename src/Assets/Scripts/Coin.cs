@@ -29,7 +29,7 @@ public class Coin : MonoBehaviour {
 	void CoinCollected () { 
 		AudioSource.PlayClipAtPoint(coinSound, GameObject.FindWithTag("MainCamera").transform.position);
 
-		GameObject coinEffect = (GameObject) Instantiate(Resources.Load("coinEffect"),transform.position,Quaternion.AngleAxis(0f, new Vector3(0f,180f,0f)));
+		Instantiate(Resources.Load("coinEffect"),transform.position,Quaternion.AngleAxis(0f, new Vector3(0f,180f,0f)));
 		Invoke("SpawnAgain",2);
 		gameObject.SetActive(false);
 		HudText.mee.coins ++;

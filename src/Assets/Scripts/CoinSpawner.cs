@@ -20,7 +20,7 @@ public class CoinSpawner : MonoBehaviour
 	{		
 		myRandomPos = Random.Range (0, pos.Length);
 		posMe = new Vector3 (pos[myRandomPos].transform.localPosition.x,pos[myRandomPos].transform.position.y,pos[myRandomPos].transform.position.z);
-		GameObject tempRock = (GameObject)Instantiate (Resources.Load ("Coin"), posMe, Quaternion.AngleAxis (0f, new Vector3 (280f, 180f, 0f)));
+		Instantiate (Resources.Load ("Coin"), posMe, Quaternion.AngleAxis (0f, new Vector3 (280f, 180f, 0f)));
 	}
 
 }

@@ -75,13 +75,13 @@ public class GameOverUI : MonoBehaviour
         titlePos = new Vector3(0.48F, 0.82F, 2.0F);
         retryPos = new Vector3(0.56F, 0.077F, 3);
 
-        b1PrePos = new Vector3(b1.transform.position.x, b1.transform.position.y, b1.transform.position.z);
-        b2PrePos = new Vector3(b2.transform.position.x, b2.transform.position.y, b2.transform.position.z);
-        b3PrePos = new Vector3(b3.transform.position.x, b3.transform.position.y, b3.transform.position.z);
-        b4PrePos = new Vector3(b4.transform.position.x, b4.transform.position.y, b4.transform.position.z);
-        b5PrePos = new Vector3(b5.transform.position.x, b5.transform.position.y, b5.transform.position.z);
-        titlePrePos = new Vector3(title.transform.position.x, title.transform.position.y, title.transform.position.z);
-        retryPrePos = new Vector3(retry.transform.position.x, retry.transform.position.y, retry.transform.position.z);
+        b1PrePos = b1.transform.position;
+        b2PrePos = b2.transform.position;
+        b3PrePos = b3.transform.position;
+        b4PrePos = b4.transform.position;
+        b5PrePos = b5.transform.position;
+        titlePrePos = title.transform.position;
+        retryPrePos = retry.transform.position;
 
         bg.pixelInset = new Rect(0, 0, (float)Screen.width, (float)Screen.height);
         allTextures = gameObject.transform.GetComponentsInChildren<GUITexture>();

@@ -52,13 +52,13 @@ public class PlayerCar : MonoBehaviour {
 
 
 		cam = GameObject.FindGameObjectWithTag("MainCamera");
-		camPrePos = new Vector3(camPos1.transform.position.x,camPos1.transform.position.y,camPos1.transform.position.z);
+		camPrePos = camPos1.transform.position;
 		camBackPos = new Vector3(camPos1.transform.position.x,camPos1.transform.position.y - 1f,camPos1.transform.position.z + 2f);
 
-		camPrePos2 = new Vector3(camPos2.transform.position.x,camPos2.transform.position.y,camPos2.transform.position.z);
+		camPrePos2 = camPos2.transform.position;
 		camBackPos2 = new Vector3(camPos2.transform.position.x,camPos2.transform.position.y - .5f,camPos2.transform.position.z + 1f);
 
-		camPrePos3 = new Vector3(camPos3.transform.position.x,camPos3.transform.position.y,camPos3.transform.position.z);
+		camPrePos3 = camPos3.transform.position;
 		camBackPos3 = new Vector3(camPos3.transform.position.x,camPos3.transform.position.y - .5f,camPos3.transform.position.z + 1f);
 
 		BrakeCam();
@@ -712,8 +712,7 @@ public class PlayerCar : MonoBehaviour {
 					HudText.mee.overTakes++;
 					HudText.mee.OverTextGui.text = HudText.mee.overTakes.ToString();
 
-					GameObject newOTPopup;
-					newOTPopup  = (GameObject)Instantiate(Resources.Load("OTPopUp"),other.transform.position,Quaternion.AngleAxis(180,new Vector3(0,0,0)));
+					Instantiate(Resources.Load("OTPopUp"),other.transform.position,Quaternion.AngleAxis(180,new Vector3(0,0,0)));
 				}
 
 			}

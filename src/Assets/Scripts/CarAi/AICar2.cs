@@ -92,8 +92,8 @@ public class AICar2 : MonoBehaviour
             {
                 isActive = false;
                 var contact = col.contacts[0];
-                GameObject go1 = (GameObject)Instantiate(Resources.Load("carDash"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
-                GameObject go2 = (GameObject)Instantiate(Resources.Load("dust"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
+                Instantiate(Resources.Load("carDash"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
+                Instantiate(Resources.Load("dust"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
                 gameObject.rigidbody.mass = 500001;
                 gameObject.rigidbody.AddExplosionForce(2, col.gameObject.transform.position, 5, 5);
                 gameObject.GetComponent<Rigidbody>().interpolation = RigidbodyInterpolation.Interpolate;
@@ -103,8 +103,8 @@ public class AICar2 : MonoBehaviour
             else
             {
                 var contact = col.contacts[0];
-                GameObject go1 = (GameObject)Instantiate(Resources.Load("carDash"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
-                GameObject go2 = (GameObject)Instantiate(Resources.Load("dust"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
+                Instantiate(Resources.Load("carDash"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
+                Instantiate(Resources.Load("dust"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
                 rigidbody.AddForce(Vector3.back * 5);
                 
             }
@@ -112,8 +112,7 @@ public class AICar2 : MonoBehaviour
             {
                 AiSpawner.totalCarsOnStage--;
             }
-            int f = gameObject.GetComponent<AICar2>().filledpos;
-            if (!isActive) AiSpawner.mee.filledPos[f] = false;
+            if (!isActive) AiSpawner.mee.filledPos[filledpos] = false;
         }
 
         if (col.gameObject.tag == "PlayerCar"&& isActive)
@@ -125,8 +124,8 @@ public class AICar2 : MonoBehaviour
             CameraShake.shake = 1;
             var contact = col.contacts[0];
             HudText.mee.DecreaseHealth(0.3f);
-            GameObject go1 = (GameObject)Instantiate(Resources.Load("carDash"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
-            GameObject go2 = (GameObject)Instantiate(Resources.Load("dust"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
+            Instantiate(Resources.Load("carDash"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
+            Instantiate(Resources.Load("dust"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
             rigidbody.collisionDetectionMode = CollisionDetectionMode.ContinuousDynamic;
             translatePos = new Vector3(transform.position.x + 1f, 0, transform.position.z + 1f);
             gameObject.transform.Translate(translatePos * Time.deltaTime);
@@ -138,8 +137,7 @@ public class AICar2 : MonoBehaviour
             HudText.currentSpeed = 10f;
             PlayerCar.mee.currentDisplaySpeed = 10f;
             HudText.mee.speedGui.text = string.Empty + Mathf.Round(PlayerCar.mee.currentDisplaySpeed) + " km";
-            int f = gameObject.GetComponent<AICar2>().filledpos;
-            AiSpawner.mee.filledPos[f] = false;
+            AiSpawner.mee.filledPos[filledpos] = false;
             Destroy(gameObject, 2f);
             if (AiSpawner.totalCarsOnStage > 0)
             {
@@ -160,8 +158,7 @@ public class AICar2 : MonoBehaviour
                 AiSpawner.totalCarsOnStage--;
             }
             
-            int f = gameObject.GetComponent<AICar2>().filledpos;
-            AiSpawner.mee.filledPos[f] = false;
+            AiSpawner.mee.filledPos[filledpos] = false;
         }
 
     }

@@ -87,8 +87,8 @@ public class AICar3 : MonoBehaviour
             {
                 isActive = false;
                 var contact = col.contacts[0];
-                GameObject go1 = (GameObject)Instantiate(Resources.Load("carDash"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
-                GameObject go2 = (GameObject)Instantiate(Resources.Load("dust"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
+                Instantiate(Resources.Load("carDash"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
+                Instantiate(Resources.Load("dust"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
                 gameObject.rigidbody.mass = 500001;
                 gameObject.rigidbody.AddExplosionForce(2, col.gameObject.transform.position, 5, 5);
                 gameObject.GetComponent<Rigidbody>().interpolation = RigidbodyInterpolation.Interpolate;
@@ -98,8 +98,8 @@ public class AICar3 : MonoBehaviour
             else
             {
                 var contact = col.contacts[0];
-                GameObject go1 = (GameObject)Instantiate(Resources.Load("carDash"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
-                GameObject go2 = (GameObject)Instantiate(Resources.Load("dust"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
+                Instantiate(Resources.Load("carDash"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
+                Instantiate(Resources.Load("dust"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
                 rigidbody.AddForce(Vector3.back * 5);
                 
             }
@@ -109,8 +109,7 @@ public class AICar3 : MonoBehaviour
                 AiSpawner.totalCarsOnStage--;
             }
 
-            int f = gameObject.GetComponent<AICar3>().filledpos;
-            if (!isActive) AiSpawner.mee.filledPos[f] = false;
+            if (!isActive) AiSpawner.mee.filledPos[filledpos] = false;
         }
 
         if (col.gameObject.tag == "PlayerCar" && isActive)
@@ -124,16 +123,15 @@ public class AICar3 : MonoBehaviour
             Invoke("PermitOvertake", 1f);
             var contact = col.contacts[0];
             HudText.mee.DecreaseHealth(0.3f);
-            GameObject go1 = (GameObject)Instantiate(Resources.Load("carDash"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
-            GameObject go2 = (GameObject)Instantiate(Resources.Load("dust"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
+            Instantiate(Resources.Load("carDash"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
+            Instantiate(Resources.Load("dust"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
             rigidbody.collisionDetectionMode = CollisionDetectionMode.ContinuousDynamic;
             gameObject.rigidbody.mass = 500000;
             gameObject.rigidbody.AddForce(0, 0, 200);
             velocitySpeed = 5;
             GameObject.Find("PlayArea").GetComponent<Animator>().speed = 1f;
             HudText.currentSpeed = 10f;
-            int f = gameObject.GetComponent<AICar3>().filledpos;
-            AiSpawner.mee.filledPos[f] = false;
+            AiSpawner.mee.filledPos[filledpos] = false;
             Destroy(gameObject, 2f);
             if (AiSpawner.totalCarsOnStage > 0)
             {
@@ -153,8 +151,7 @@ public class AICar3 : MonoBehaviour
             {
                 AiSpawner.totalCarsOnStage--;
             }
-            int f = gameObject.GetComponent<AICar3>().filledpos;
-            AiSpawner.mee.filledPos[f] = false;
+            AiSpawner.mee.filledPos[filledpos] = false;
         }
 
     }

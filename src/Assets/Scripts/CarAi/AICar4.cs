@@ -86,8 +86,8 @@ public class AICar4 : MonoBehaviour
             {
                 isActive = false;
                 var contact = col.contacts[0];
-                GameObject go1 = (GameObject)Instantiate(Resources.Load("carDash"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
-                GameObject go2 = (GameObject)Instantiate(Resources.Load("dust"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
+                Instantiate(Resources.Load("carDash"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
+                Instantiate(Resources.Load("dust"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
                 gameObject.rigidbody.mass = 500001;
                 gameObject.rigidbody.AddExplosionForce(2, col.gameObject.transform.position, 5, 5);
                 gameObject.GetComponent<Rigidbody>().interpolation = RigidbodyInterpolation.Interpolate;
@@ -97,8 +97,8 @@ public class AICar4 : MonoBehaviour
             else
             {
                 var contact = col.contacts[0];
-                GameObject go1 = (GameObject)Instantiate(Resources.Load("carDash"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
-                GameObject go2 = (GameObject)Instantiate(Resources.Load("dust"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
+                Instantiate(Resources.Load("carDash"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
+                Instantiate(Resources.Load("dust"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
                 rigidbody.AddForce(Vector3.back * 5);
                 
             }
@@ -106,8 +106,7 @@ public class AICar4 : MonoBehaviour
             {
                 AiSpawner.totalCarsOnStage--;
             }
-            int f = gameObject.GetComponent<AICar4>().filledpos;
-            if (!isActive) AiSpawner.mee.filledPos[f] = false;
+            if (!isActive) AiSpawner.mee.filledPos[filledpos] = false;
         }
 
         if (col.gameObject.tag == "PlayerCar"&& isActive)
@@ -120,16 +119,15 @@ public class AICar4 : MonoBehaviour
             CameraShake.shake = 1;
             var contact = col.contacts[0];
             HudText.mee.DecreaseHealth(0.3f);
-            GameObject go1 = (GameObject)Instantiate(Resources.Load("carDash"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
-            GameObject go2 = (GameObject)Instantiate(Resources.Load("dust"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
+            Instantiate(Resources.Load("carDash"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
+            Instantiate(Resources.Load("dust"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
             rigidbody.collisionDetectionMode = CollisionDetectionMode.ContinuousDynamic;
             gameObject.rigidbody.mass = 1;
             velocitySpeed = -15;
             translatePos = new Vector3(transform.position.x + 40, transform.position.y, transform.position.z + 40);
             GameObject.Find("PlayArea").GetComponent<Animator>().speed = 1f;
             HudText.currentSpeed = 10f;
-            int f = gameObject.GetComponent<AICar4>().filledpos;
-            AiSpawner.mee.filledPos[f] = false;
+            AiSpawner.mee.filledPos[filledpos] = false;
             Destroy(gameObject, 4f);
             if (AiSpawner.totalCarsOnStage > 0)
             {
@@ -149,8 +147,7 @@ public class AICar4 : MonoBehaviour
             {
                 AiSpawner.totalCarsOnStage--;
             }
-            int f = gameObject.GetComponent<AICar4>().filledpos;
-            AiSpawner.mee.filledPos[f] = false;
+            AiSpawner.mee.filledPos[filledpos] = false;
         }
 
     }

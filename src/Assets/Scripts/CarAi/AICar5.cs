@@ -83,8 +83,8 @@ public class AICar5 : MonoBehaviour {
             {
                 isActive = false;
                 ContactPoint contact = col.contacts[0];
-                GameObject carDash = (GameObject)Instantiate(Resources.Load("carDash"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
-                GameObject dust = (GameObject)Instantiate(Resources.Load("dust"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
+                Instantiate(Resources.Load("carDash"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
+                Instantiate(Resources.Load("dust"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
                 gameObject.rigidbody.mass = 500001;
                 gameObject.rigidbody.AddExplosionForce(2, col.gameObject.transform.position, 5f, 5f);
                 gameObject.GetComponent<Rigidbody>().interpolation = RigidbodyInterpolation.Interpolate;
@@ -94,8 +94,8 @@ public class AICar5 : MonoBehaviour {
             else
             {
                 ContactPoint contact = col.contacts[0];
-                GameObject carDash = (GameObject)Instantiate(Resources.Load("carDash"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
-                GameObject dust = (GameObject)Instantiate(Resources.Load("dust"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
+                Instantiate(Resources.Load("carDash"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
+                Instantiate(Resources.Load("dust"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
                 rigidbody.AddForce(Vector3.back * 5f);
             }
 
@@ -103,8 +103,7 @@ public class AICar5 : MonoBehaviour {
             {
                 AiSpawner.totalCarsOnStage--;
             }
-            int c = gameObject.GetComponent<AICar5>().filledpos;
-            if (isActive == false) AiSpawner.mee.filledPos[c] = false;
+            if (isActive == false) AiSpawner.mee.filledPos[filledpos] = false;
         }
 
         if (col.gameObject.tag == "PlayerCar" && isActive == true)
@@ -121,8 +120,8 @@ public class AICar5 : MonoBehaviour {
             CameraShake.shake = 1;
             ContactPoint contact = col.contacts[0];
             HudText.mee.DecreaseHealth(0.3f);
-            GameObject carDash = (GameObject)Instantiate(Resources.Load("carDash"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
-            GameObject dust = (GameObject)Instantiate(Resources.Load("dust"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
+            Instantiate(Resources.Load("carDash"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
+            Instantiate(Resources.Load("dust"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
             rigidbody.collisionDetectionMode = CollisionDetectionMode.ContinuousDynamic;
             gameObject.rigidbody.mass = 1;
             velocitySpeed = -15;
@@ -133,8 +132,7 @@ public class AICar5 : MonoBehaviour {
                 HudText.currentSpeed = 10;
                 
 
-            int d = gameObject.GetComponent<AICar5>().filledpos;
-            AiSpawner.mee.filledPos[d] = false;
+            AiSpawner.mee.filledPos[filledpos] = false;
             Destroy(gameObject, 4);
             if (AiSpawner.totalCarsOnStage > 0)
             {
@@ -153,8 +151,7 @@ public class AICar5 : MonoBehaviour {
             {
                 AiSpawner.totalCarsOnStage--;
             }
-            int d = gameObject.GetComponent<AICar5>().filledpos;
-            AiSpawner.mee.filledPos[d] = false;
+            AiSpawner.mee.filledPos[filledpos] = false;
         }
     }
 

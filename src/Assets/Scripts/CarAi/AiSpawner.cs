@@ -66,19 +66,19 @@ public class AiSpawner : MonoBehaviour
 
     void spawnTraffic()
     {
-        posMe = new Vector3(posHeavyTraffic[0].transform.position.x, posHeavyTraffic[0].transform.position.y, posHeavyTraffic[0].transform.position.z);
+        posMe = posHeavyTraffic[0].transform.position;
         GameObject newEnemy6 = (GameObject)Instantiate(Resources.Load("AI4"), posMe, Quaternion.AngleAxis(0, new Vector3(0, 180, 0)));
         totalCarsOnStage++;
 
-        posMe = new Vector3(posHeavyTraffic[1].transform.position.x, posHeavyTraffic[1].transform.position.y, posHeavyTraffic[1].transform.position.z);
+        posMe = posHeavyTraffic[1].transform.position;
         GameObject newEnemy7 = (GameObject)Instantiate(Resources.Load("AI2"), posMe, Quaternion.AngleAxis(0, new Vector3(0, 180, 0)));
         totalCarsOnStage++;
 
-        posMe = new Vector3(posHeavyTraffic[2].transform.position.x, posHeavyTraffic[2].transform.position.y, posHeavyTraffic[2].transform.position.z);
+        posMe = posHeavyTraffic[2].transform.position;
         GameObject newEnemy8 = (GameObject)Instantiate(Resources.Load("AI4"), posMe, Quaternion.AngleAxis(0, new Vector3(0, 180, 0)));
         totalCarsOnStage++;
 
-        posMe = new Vector3(posHeavyTraffic[3].transform.position.x, posHeavyTraffic[3].transform.position.y, posHeavyTraffic[3].transform.position.z);
+        posMe = posHeavyTraffic[3].transform.position;
         GameObject newEnemy9 = (GameObject)Instantiate(Resources.Load("AI2"), posMe, Quaternion.AngleAxis(0, new Vector3(0, 180, 0)));
         totalCarsOnStage++;
 
@@ -116,24 +116,24 @@ public class AiSpawner : MonoBehaviour
         myRandomPosBus = UnityEngine.Random.Range(0, posBus.Length);
         filledPos[myRandomPos] = true;
 
-        posMe3 = new Vector3(posBus[myRandomPosBus].transform.position.x, posBus[myRandomPosBus].transform.position.y, posBus[myRandomPosBus].transform.position.z);
+        posMe3 = posBus[myRandomPosBus].transform.position;
 
         if (ModeSelection.gameMode == "endlessOneWay" || ModeSelection.gameMode == "onOnOne" && ModeSelection.gameMode != "animalMode")
         {
-            posMe = new Vector3(pos[myRandomPos].transform.position.x, pos[myRandomPos].transform.position.y, pos[myRandomPos].transform.position.z);
+            posMe = pos[myRandomPos].transform.position;
         }
 
         if (ModeSelection.gameMode == "endlessTwoWay" && ModeSelection.gameMode != "animalMode")
         {
-            posMe = new Vector3(posTwoWay[myRandomPos].transform.position.x, posTwoWay[myRandomPos].transform.position.y, posTwoWay[myRandomPos].transform.position.z);
-            posMe2 = new Vector3(posTwoWayOpp[myRandomPos].transform.position.x, posTwoWayOpp[myRandomPos].transform.position.y, posTwoWayOpp[myRandomPos].transform.position.z);
+            posMe = posTwoWay[myRandomPos].transform.position;
+            posMe2 = posTwoWayOpp[myRandomPos].transform.position;
         }
 
         if (oppositeChance == 2 || oppositeChance == 3 || oppositeChance == 1 || oppositeChance == 0)
         {
             if (ModeSelection.gameMode == "endlessTwoWay" && ModeSelection.gameMode != "animalMode")
             {
-                GameObject endLessLevelTraffic = (GameObject)Instantiate(Resources.Load("AI3"), posMe2, Quaternion.AngleAxis(180, new Vector3(0, 180f, 0)));
+                Instantiate(Resources.Load("AI3"), posMe2, Quaternion.AngleAxis(180, new Vector3(0, 180f, 0)));
                 totalCarsOnStage++;
             }
         }
@@ -145,7 +145,7 @@ public class AiSpawner : MonoBehaviour
 
             if (busChances == 2)
             {
-                GameObject newEnemy5 = (GameObject)Instantiate(Resources.Load("AI4"), posMe3, Quaternion.AngleAxis(0, new Vector3(0, 180f, 0)));
+                Instantiate(Resources.Load("AI4"), posMe3, Quaternion.AngleAxis(0, new Vector3(0, 180f, 0)));
                 totalCarsOnStage++;
             }
 
@@ -157,7 +157,7 @@ public class AiSpawner : MonoBehaviour
 
         if (ModeSelection.gameMode == "animalMode")
         {
-            posMe4 = new Vector3(posAnimal[myRandomPosAnimal].transform.position.x, posAnimal[myRandomPosAnimal].transform.position.y, posAnimal[myRandomPosAnimal].transform.position.z);
+            posMe4 = posAnimal[myRandomPosAnimal].transform.position;
             GameObject animal = (GameObject)Instantiate(Resources.Load("AI5"), posMe4, Quaternion.AngleAxis(0f, new Vector3(0, 180, 0)));
             totalCarsOnStage++;
             animal.GetComponent<AICar5>().filledpos = myRandomPos;
