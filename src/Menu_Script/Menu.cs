@@ -64,8 +64,8 @@ public class Menu : MonoBehaviour
 	{
 		Menu.currentPage = "menu";
 		Menu.mee = this;
-		this.BgTexture.pixelInset = new Rect(0f, 0f, (float)Screen.width, (float)Screen.height);
-		this.blackStripTexture.pixelInset = new Rect(0f, 0f, (float)Screen.width / 1.3f, (float)Screen.height);
+		this.BgTexture.pixelInset = new Rect(0f, 0f, Screen.width, Screen.height);
+		this.blackStripTexture.pixelInset = new Rect(0f, 0f, Screen.width / 1.3f, Screen.height);
 		this.titleFreewayPos = new Vector3(-4.19f, 3.61f, -2.57f);
 		this.titleTRPos = new Vector3(-1.86f, 2.52f, -3f);
 		this.titleStripPos = new Vector3(-3.4f, 2.24f, -0.83f);

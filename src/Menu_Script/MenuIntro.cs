@@ -35,7 +35,7 @@ public class MenuIntro : MonoBehaviour
 	private void Start()
 	{
 		MenuIntro.showHelp = true;
-		this.BgTexture.pixelInset = new Rect(0f, 0f, (float)Screen.width, (float)Screen.height);
+		this.BgTexture.pixelInset = new Rect(0f, 0f, Screen.width, Screen.height);
 		this.titleFreewayPos = new Vector3(-4.19f, 3.61f, -2.57f);
 		this.titleFreeWayPrePos = this.titleFreeway.transform.position;
 		this.titleTRPos = new Vector3(-1.86f, 2.52f, -3f);

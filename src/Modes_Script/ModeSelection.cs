@@ -55,8 +55,8 @@ public class ModeSelection : MonoBehaviour
 		this.eTpos = new Vector3(0.66f, 0.62f, 5f);
 		this.onePos = new Vector3(0.33f, 0.29f, 5f);
 		this.animalPos = new Vector3(0.34f, 0.29f, 5f);
-		this.bg.pixelInset = new Rect(0f, 0f, (float)Screen.width, (float)Screen.height);
-		this.shade.pixelInset = new Rect(0f, 0f, (float)Screen.width, (float)Screen.height);
+		this.bg.pixelInset = new Rect(0f, 0f, Screen.width, Screen.height);
+		this.shade.pixelInset = new Rect(0f, 0f, Screen.width, Screen.height);
 		this.allTextures = base.transform.GetComponentsInChildren<GUITexture>();
 		this.resolutionIndependent();
 		this.UiTween();
@@ -180,11 +180,11 @@ public class ModeSelection : MonoBehaviour
 			if (texture.gameObject.tag != "bg")
 			{
 				this.buttoncalculations(texture.pixelInset.width, texture.pixelInset.height, 1280f, 800f);
-				texture.pixelInset = new Rect(-((float)Screen.width / this.widthDivisor) / 2f, -((float)Screen.width / this.heightDivisor) / 2f, (float)Screen.width / this.widthDivisor, (float)Screen.width / this.heightDivisor);
+				texture.pixelInset = new Rect(-(Screen.width / this.widthDivisor) / 2f, -(Screen.width / this.heightDivisor) / 2f, Screen.width / this.widthDivisor, Screen.width / this.heightDivisor);
 			}
 			else
 			{
-				texture.pixelInset = new Rect((float)(-(float)Screen.width / 2), (float)(-(float)Screen.height / 2), (float)Screen.width, (float)Screen.height);
+				texture.pixelInset = new Rect(-Screen.width / 2f, -Screen.height / 2f, Screen.width, Screen.height);
 			}
 		}
 	}

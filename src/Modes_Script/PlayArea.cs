@@ -33,8 +33,8 @@ public class PlayArea : MonoBehaviour
 		Input.multiTouchEnabled = true;
 		PlayArea.globalSpeed = base.gameObject.GetComponent<Animator>().speed;
 		this.CheckSpeed();
-		this.helpBg.pixelInset = new Rect(0f, 0f, (float)Screen.width, (float)Screen.height);
-		this.helpOk.pixelInset = new Rect(0f, 0f, (float)(Screen.width / 15), (float)Screen.height / 10f);
+		this.helpBg.pixelInset = new Rect(0f, 0f, Screen.width, Screen.height);
+		this.helpOk.pixelInset = new Rect(0f, 0f, Screen.width / 15, Screen.height / 10f);
 		this.GameIsStarted = false;
 		if (MenuIntro.showHelp)
 		{
@@ -48,7 +48,7 @@ public class PlayArea : MonoBehaviour
 			this.countingTexture.enabled = true;
 			base.StartCoroutine("StartCountDown");
 		}
-		this.countingTexture.pixelInset = new Rect(0f, 0f, (float)Screen.width / 8f, (float)Screen.height / 5f);
+		this.countingTexture.pixelInset = new Rect(0f, 0f, Screen.width / 8f, Screen.height / 5f);
 		GameObject.Find("PlayArea").GetComponent<Animator>().enabled = false;
 	}
 

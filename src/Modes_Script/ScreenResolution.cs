@@ -175,11 +175,11 @@ public class ScreenResolution : MonoBehaviour
 			if (texture.gameObject.tag != "bg")
 			{
 				this.buttoncalculations(texture.pixelInset.width, texture.pixelInset.height, 1280f, 800f);
-				texture.pixelInset = new Rect(-((float)Screen.width / this.widthDivisor) / 2f, -((float)Screen.width / this.heightDivisor) / 2f, (float)Screen.width / this.widthDivisor, (float)Screen.width / this.heightDivisor);
+				texture.pixelInset = new Rect(-(Screen.width / this.widthDivisor) / 2f, -(Screen.width / this.heightDivisor) / 2f, Screen.width / this.widthDivisor, Screen.width / this.heightDivisor);
 			}
 			else
 			{
-				texture.pixelInset = new Rect((float)(-(float)Screen.width / 2), (float)(-(float)Screen.height / 2), (float)Screen.width, (float)Screen.height);
+				texture.pixelInset = new Rect(-Screen.width / 2f, -Screen.height / 2f, Screen.width, Screen.height);
 			}
 		}
 	}

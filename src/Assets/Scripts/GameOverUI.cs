@@ -83,7 +83,7 @@ public class GameOverUI : MonoBehaviour
         titlePrePos = title.transform.position;
         retryPrePos = retry.transform.position;
 
-        bg.pixelInset = new Rect(0, 0, (float)Screen.width, (float)Screen.height);
+        bg.pixelInset = new Rect(0, 0, Screen.width, Screen.height);
         allTextures = gameObject.transform.GetComponentsInChildren<GUITexture>();
         SetUIResolution();
         UiTween();

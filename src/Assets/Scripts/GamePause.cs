@@ -28,9 +28,9 @@ public class GamePause : MonoBehaviour
     {
         iTween.FadeTo(blackScreen.gameObject, iTween.Hash("alpha", 0, "time", 1.0F, "delay", 0, "easetype", "linear"));
         menuBtn.pixelInset = new Rect(0, 0, (Screen.width / 15), (Screen.height / 10));
-        blackScreen.pixelInset = new Rect(0, 0, (float)Screen.width, (float)Screen.height);
+        blackScreen.pixelInset = new Rect(0, 0, Screen.width, Screen.height);
         pauseBtn.pixelInset = new Rect(0, 0, (Screen.width / 16), (Screen.height / 11));
-        pauseShader.pixelInset = new Rect(0, 0, (float)Screen.width, (float)Screen.height);
+        pauseShader.pixelInset = new Rect(0, 0, Screen.width, Screen.height);
         closeBtn.pixelInset = new Rect(0, 0, (Screen.width / 17), (Screen.height / 10));
         pauseBg.pixelInset = new Rect(0, 0, (Screen.width / 1.5f), (Screen.height / 1.5f));
         pauseTitle.pixelInset = new Rect(0, 0, (Screen.width / 3f), (Screen.height / 9f));

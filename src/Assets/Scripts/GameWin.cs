@@ -29,8 +29,8 @@ public class GameWin : MonoBehaviour
         coinTxt.fontSize = Screen.width / 35; ;
         scoreTxt.fontSize = Screen.width / 35; ;
 
-        bg.pixelInset = new Rect(0, 0, (float)Screen.width, (float)Screen.height);
-        shade.pixelInset = new Rect(0, 0, (float)Screen.width, (float)Screen.height);
+        bg.pixelInset = new Rect(0, 0, Screen.width, Screen.height);
+        shade.pixelInset = new Rect(0, 0, Screen.width, Screen.height);
         allTextures = gameObject.transform.GetComponentsInChildren<GUITexture>();
         resolutionIndependent();
 

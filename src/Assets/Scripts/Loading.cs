@@ -7,7 +7,7 @@ public class Loading : MonoBehaviour
 
     void Start()
     {
-        bg.pixelInset = new Rect(0, 0, (float)Screen.width, (float)Screen.height);
+        bg.pixelInset = new Rect(0, 0, Screen.width, Screen.height);
         if (levelName == string.Empty || levelName == null)
             levelName = "menuIntro";
         Invoke("LoadPage", 2);

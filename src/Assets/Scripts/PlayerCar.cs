@@ -93,7 +93,7 @@ public class PlayerCar : MonoBehaviour {
 		CheckForInputType();
 
 		if(!PlayerPrefs.HasKey("currentCam"))
-			PlayerPrefs.SetInt("currentCam",(int)3);
+			PlayerPrefs.SetInt("currentCam",3);
 		
 	}	
 	
@@ -218,27 +218,27 @@ public class PlayerCar : MonoBehaviour {
 
 	void ChangeCamView(){
 		if (PlayerPrefs.GetInt ("currentCam") >= 3) {
-			PlayerPrefs.SetInt ("currentCam", (int)0);
+			PlayerPrefs.SetInt ("currentCam", 0);
 		}
 
-		PlayerPrefs.SetInt ("currentCam", (int)PlayerPrefs.GetInt ("currentCam") + 1);
+		PlayerPrefs.SetInt ("currentCam", PlayerPrefs.GetInt ("currentCam") + 1);
 
 		switch (PlayerPrefs.GetInt ("currentCam")) {
 		case 1:
 			print ("cam 1");
-			PlayerPrefs.SetInt ("currentCam", (int)1);
+			PlayerPrefs.SetInt ("currentCam", 1);
 			GameObject.FindGameObjectWithTag("MainCamera").transform.position = camPos1.transform.position;
 			GameObject.FindGameObjectWithTag("MainCamera").transform.eulerAngles = camPos1.transform.eulerAngles;
 			break;
 		case 2:
 			print ("cam 2");
-			PlayerPrefs.SetInt ("currentCam", (int)2);
+			PlayerPrefs.SetInt ("currentCam", 2);
 			GameObject.FindGameObjectWithTag("MainCamera").transform.position = camPos2.transform.position;
 			GameObject.FindGameObjectWithTag("MainCamera").transform.eulerAngles = camPos2.transform.eulerAngles;
 			break;
 		case 3:
 			print ("came 3");
-			PlayerPrefs.SetInt ("currentCam", (int)3);
+			PlayerPrefs.SetInt ("currentCam", 3);
 			GameObject.FindGameObjectWithTag("MainCamera").transform.position = camPos3.transform.position;
 			GameObject.FindGameObjectWithTag("MainCamera").transform.eulerAngles = camPos3.transform.eulerAngles;
 			break;
