@@ -163,7 +163,7 @@ public class PlayArea : MonoBehaviour
 		else
 		{
 			GameObject.FindGameObjectWithTag("ChaseCar").SetActive(false);
-			Timer.mee.timerGui.transform.position = new Vector3(-5f, 0.600000024f, 0f);
+			Timer.mee.timerGui.transform.position = new Vector3(-5f, 0.6f, 0f);
 			Timer.mee.timerBar.enabled = false;
 		}
 		if (ModeSelection.gameMode != "animalMode")

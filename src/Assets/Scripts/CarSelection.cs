@@ -434,7 +434,7 @@ public class CarSelection : MonoBehaviour
             rateStrip.enabled = true;
         }
         carsParent.transform.position = new Vector3(carsParent.transform.position.x, 12.75f, carsParent.transform.position.z);
-		carsParent.transform.eulerAngles = new Vector3(0, 0, 0);
+		carsParent.transform.eulerAngles = Vector3.zero;
         for (int a = 0; a < allCars.Length; a++)
         {
             allCars[a].SetActive(false);
@@ -467,7 +467,7 @@ public class CarSelection : MonoBehaviour
             rateStrip.enabled = true;
         }
         carsParent.transform.position = new Vector3(carsParent.transform.position.x, 12.75f, carsParent.transform.position.z);
-		carsParent.transform.eulerAngles = new Vector3(0, 0, 0);
+		carsParent.transform.eulerAngles = Vector3.zero;
         for (int a = 0; a < allCars.Length; a++)
         {
             allCars[a].SetActive(false);

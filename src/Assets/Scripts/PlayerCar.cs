@@ -71,7 +71,7 @@ public class PlayerCar : MonoBehaviour {
 		mee = this;
 
 		Input.multiTouchEnabled = true;
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		isAccelarating = true;
 		rightGui.pixelInset= new Rect ( 0, 0,  Screen.width / 10  , Screen.height / 6 );
 
@@ -712,7 +712,7 @@ public class PlayerCar : MonoBehaviour {
 					HudText.mee.overTakes++;
 					HudText.mee.OverTextGui.text = HudText.mee.overTakes.ToString();
 
-					Instantiate(Resources.Load("OTPopUp"),other.transform.position,Quaternion.AngleAxis(180,new Vector3(0,0,0)));
+					Instantiate(Resources.Load("OTPopUp"),other.transform.position,Quaternion.AngleAxis(180,Vector3.zero));
 				}
 
 			}

@@ -92,8 +92,8 @@ public class AICar2 : MonoBehaviour
             {
                 isActive = false;
                 var contact = col.contacts[0];
-                Instantiate(Resources.Load("carDash"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
-                Instantiate(Resources.Load("dust"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
+                Instantiate(Resources.Load("carDash"), contact.point, Quaternion.AngleAxis(180, Vector3.zero));
+                Instantiate(Resources.Load("dust"), contact.point, Quaternion.AngleAxis(180, Vector3.zero));
                 gameObject.rigidbody.mass = 500001;
                 gameObject.rigidbody.AddExplosionForce(2, col.gameObject.transform.position, 5, 5);
                 gameObject.GetComponent<Rigidbody>().interpolation = RigidbodyInterpolation.Interpolate;
@@ -103,8 +103,8 @@ public class AICar2 : MonoBehaviour
             else
             {
                 var contact = col.contacts[0];
-                Instantiate(Resources.Load("carDash"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
-                Instantiate(Resources.Load("dust"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
+                Instantiate(Resources.Load("carDash"), contact.point, Quaternion.AngleAxis(180, Vector3.zero));
+                Instantiate(Resources.Load("dust"), contact.point, Quaternion.AngleAxis(180, Vector3.zero));
                 rigidbody.AddForce(Vector3.back * 5);
                 
             }
@@ -124,8 +124,8 @@ public class AICar2 : MonoBehaviour
             CameraShake.shake = 1;
             var contact = col.contacts[0];
             HudText.mee.DecreaseHealth(0.3f);
-            Instantiate(Resources.Load("carDash"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
-            Instantiate(Resources.Load("dust"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
+            Instantiate(Resources.Load("carDash"), contact.point, Quaternion.AngleAxis(180, Vector3.zero));
+            Instantiate(Resources.Load("dust"), contact.point, Quaternion.AngleAxis(180, Vector3.zero));
             rigidbody.collisionDetectionMode = CollisionDetectionMode.ContinuousDynamic;
             translatePos = new Vector3(transform.position.x + 1f, 0, transform.position.z + 1f);
             gameObject.transform.Translate(translatePos * Time.deltaTime);

@@ -87,8 +87,8 @@ public class AICar3 : MonoBehaviour
             {
                 isActive = false;
                 var contact = col.contacts[0];
-                Instantiate(Resources.Load("carDash"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
-                Instantiate(Resources.Load("dust"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
+                Instantiate(Resources.Load("carDash"), contact.point, Quaternion.AngleAxis(180, Vector3.zero));
+                Instantiate(Resources.Load("dust"), contact.point, Quaternion.AngleAxis(180, Vector3.zero));
                 gameObject.rigidbody.mass = 500001;
                 gameObject.rigidbody.AddExplosionForce(2, col.gameObject.transform.position, 5, 5);
                 gameObject.GetComponent<Rigidbody>().interpolation = RigidbodyInterpolation.Interpolate;
@@ -98,8 +98,8 @@ public class AICar3 : MonoBehaviour
             else
             {
                 var contact = col.contacts[0];
-                Instantiate(Resources.Load("carDash"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
-                Instantiate(Resources.Load("dust"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
+                Instantiate(Resources.Load("carDash"), contact.point, Quaternion.AngleAxis(180, Vector3.zero));
+                Instantiate(Resources.Load("dust"), contact.point, Quaternion.AngleAxis(180, Vector3.zero));
                 rigidbody.AddForce(Vector3.back * 5);
                 
             }
@@ -123,8 +123,8 @@ public class AICar3 : MonoBehaviour
             Invoke("PermitOvertake", 1f);
             var contact = col.contacts[0];
             HudText.mee.DecreaseHealth(0.3f);
-            Instantiate(Resources.Load("carDash"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
-            Instantiate(Resources.Load("dust"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
+            Instantiate(Resources.Load("carDash"), contact.point, Quaternion.AngleAxis(180, Vector3.zero));
+            Instantiate(Resources.Load("dust"), contact.point, Quaternion.AngleAxis(180, Vector3.zero));
             rigidbody.collisionDetectionMode = CollisionDetectionMode.ContinuousDynamic;
             gameObject.rigidbody.mass = 500000;
             gameObject.rigidbody.AddForce(0, 0, 200);

@@ -83,8 +83,8 @@ public class AICar5 : MonoBehaviour {
             {
                 isActive = false;
                 ContactPoint contact = col.contacts[0];
-                Instantiate(Resources.Load("carDash"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
-                Instantiate(Resources.Load("dust"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
+                Instantiate(Resources.Load("carDash"), contact.point, Quaternion.AngleAxis(180, Vector3.zero));
+                Instantiate(Resources.Load("dust"), contact.point, Quaternion.AngleAxis(180, Vector3.zero));
                 gameObject.rigidbody.mass = 500001;
                 gameObject.rigidbody.AddExplosionForce(2, col.gameObject.transform.position, 5f, 5f);
                 gameObject.GetComponent<Rigidbody>().interpolation = RigidbodyInterpolation.Interpolate;
@@ -94,8 +94,8 @@ public class AICar5 : MonoBehaviour {
             else
             {
                 ContactPoint contact = col.contacts[0];
-                Instantiate(Resources.Load("carDash"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
-                Instantiate(Resources.Load("dust"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
+                Instantiate(Resources.Load("carDash"), contact.point, Quaternion.AngleAxis(180, Vector3.zero));
+                Instantiate(Resources.Load("dust"), contact.point, Quaternion.AngleAxis(180, Vector3.zero));
                 rigidbody.AddForce(Vector3.back * 5f);
             }
 
@@ -120,8 +120,8 @@ public class AICar5 : MonoBehaviour {
             CameraShake.shake = 1;
             ContactPoint contact = col.contacts[0];
             HudText.mee.DecreaseHealth(0.3f);
-            Instantiate(Resources.Load("carDash"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
-            Instantiate(Resources.Load("dust"), contact.point, Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
+            Instantiate(Resources.Load("carDash"), contact.point, Quaternion.AngleAxis(180, Vector3.zero));
+            Instantiate(Resources.Load("dust"), contact.point, Quaternion.AngleAxis(180, Vector3.zero));
             rigidbody.collisionDetectionMode = CollisionDetectionMode.ContinuousDynamic;
             gameObject.rigidbody.mass = 1;
             velocitySpeed = -15;
