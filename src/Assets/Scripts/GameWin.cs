@@ -25,9 +25,9 @@ public class GameWin : MonoBehaviour
     {
         Invoke("ShowAd", 1);
         distTxt.fontSize = Screen.width / 35;
-        overTakesTxt.fontSize = Screen.width / 35; ;
-        coinTxt.fontSize = Screen.width / 35; ;
-        scoreTxt.fontSize = Screen.width / 35; ;
+        overTakesTxt.fontSize = Screen.width / 35;
+        coinTxt.fontSize = Screen.width / 35;
+        scoreTxt.fontSize = Screen.width / 35;
 
         bg.pixelInset = new Rect(0, 0, Screen.width, Screen.height);
         shade.pixelInset = new Rect(0, 0, Screen.width, Screen.height);

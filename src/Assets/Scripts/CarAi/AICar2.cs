@@ -64,10 +64,6 @@ public class AICar2 : MonoBehaviour
                 velocitySpeed -= maxVelIncrement;
             }
         }
-        else
-        {
-            velocitySpeed = velocitySpeed;
-        }
         
 
     }

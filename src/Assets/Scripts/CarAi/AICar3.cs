@@ -65,10 +65,6 @@ public class AICar3 : MonoBehaviour
                 velocitySpeed += maxVelIncrement;
             }
         }
-        else
-        {
-            velocitySpeed = velocitySpeed;
-        }
         
 
     }

@@ -64,10 +64,6 @@ public class AICar4 : MonoBehaviour
                 velocitySpeed -= maxVelIncrement;
             }
         }
-        else
-        {
-            velocitySpeed = velocitySpeed;
-        }
         
 
     }

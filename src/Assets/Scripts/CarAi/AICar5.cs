@@ -49,7 +49,7 @@ public class AICar5 : MonoBehaviour {
         avgVelIncrement = UnityEngine.Random.Range(1, 2);
         if (velocitySpeed <= avgR)
         {
-            velocitySpeed += avgVelIncrement; ;
+            velocitySpeed += avgVelIncrement;
         }
     }
 
@@ -64,10 +64,6 @@ public class AICar5 : MonoBehaviour {
             {
                 velocitySpeed -= maxVelIncrement;
             }
-        }
-        else
-        {
-            velocitySpeed = velocitySpeed;
         }
     }
 
