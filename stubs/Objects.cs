@@ -1,5 +1,4 @@
 // Stand-in for the Unity 4 engine: its object model (Object, GameObject, Component, Behaviour, MonoBehaviour, Transform).
-using System;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unity 4 engine's static services: Input, Screen, Time, Application, Resources, PlayerPrefs (in a text file), Debug, WaitForSeconds.
+// Stand-in for the Unity 4 engine's static services: Input, Screen, SleepTimeout, Time, Application, Resources, PlayerPrefs (in a text file), Debug, WaitForSeconds.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
